@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+namespace EvdeRex.Core
+{
+    public class ReceivedDataSMSClientToServiceArgs : EventArgs
+    {
+        private string[] _data;
+        private Enum_EvdeRex_CommandSMSClientToServiceCode _command;
+        private object _senderSMSClient;
+
+        /// <summary>
+        /// Data del comando spedito, il primo è di solito il codice della bridge
+        /// </summary>
+        public string[] Data
+        {
+            get { return _data; }
+        }
+        /// <summary>
+        /// Comando da eseguire, viene spedito dal client e identifica l'azione da compiere
+        /// </summary>
+        public Enum_EvdeRex_CommandSMSClientToServiceCode Command
+        {
+            get { return _command; }
+        }
+        /// <summary>
+        /// Restituisce l'SMSClient che ha spedito il messaggio
+        /// </summary>
+        public object SenderSMSClient
+        {
+            get { return _senderSMSClient; }
+        }
+
+        
+        /// <summary>
+        /// Analizza i dati del comando e li inserisce all'interno dei campi private
+        /// </summary>
+        public ReceivedDataSMSClientToServiceArgs(object sender, string data)
+        {
+            //vengono separati i dati del comando
+            this._senderSMSClient = sender;
+            List<string> separetedData = new List<string>(data.Split('û'));
+
+            //se il data è diviso in due la stringa è composta da <comando>û<dati>
+            if (separetedData.Count == 2)
+            {
+                this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separetedData[0]);
+                this._data = separetedData[1].Split('ú');
+            }
+            else
+                //c'è il comando ma non ci sono parametri
+                if (separetedData.Count == 1)
+                {
+                    this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separetedData[0]);
+                    this._data = null;
+                }
+                else
+                {
+                    this._command = Enum_EvdeRex_CommandSMSClientToServiceCode.UNKNOWN;
+                    this._data = null;
+                }
+        }
+
+
+    }
+}

@@ -1,0 +1,26 @@
+using System.IO.Ports;
+
+namespace EvdeRex.ClientApp.Remote
+{
+    public class ConncetionRequestsDataArgs
+    {
+        private readonly string number;
+        private readonly string pin;
+
+        public string Number
+        {
+            get { return number; }
+        }
+
+        public string Pin
+        {
+            get { return pin; }
+        }
+
+        public ConncetionRequestsDataArgs(string number, string pin)
+        {
+            this.number = number;
+            this.pin = pin;
+        }
+    }
+}
