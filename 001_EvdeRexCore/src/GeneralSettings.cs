@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Essetip.Tools;
 using Microsoft.Win32;
 using System.IO.Ports;
 

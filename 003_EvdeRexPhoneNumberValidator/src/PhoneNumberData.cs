@@ -176,7 +176,7 @@ namespace EvdeRex.PhoneNumberValidator
                 if (_isReallyAValidNumber)
                 {
                     // Region names are always in English, whatever the user's culture.
-                    return PhoneNumber_statics.Geocoder.GetDescriptionForNumber(_formattedNumber, PhoneNumbers.Locale.ENGLISH);
+                    return PhoneNumber_statics.Geocoder.GetDescriptionForNumber(_formattedNumber, PhoneNumbers.Locale.English);
                 }
                 else
                 {

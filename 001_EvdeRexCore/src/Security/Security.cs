@@ -13,7 +13,7 @@ namespace EvdeRex.Core.Security
         {
             var buff = new byte[dimension];
             rnd.GetBytes(buff);
-            for (var i = 0; i < buff.Length - 1; i++)
+            for (var i = 0; i < buff.Length; i++)
             {
                 if (buff[i] == 0x00)
                     buff[i] = 0xff;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Talribex.T_Tools;
-using Talribex.T_Tools.Talribex_network;
+using static Talribex.T_Tools.Talribex_network;
 using Microsoft.Win32;
 using System.IO;
 using System.Reflection;
@@ -412,7 +412,7 @@ namespace EvdeRex.Core.Update
         private BackgroundWorker bgw ; //Task parallelo dove verrà fatta l'analisi della versione e verrà scaricato l'aggiornamento nel caso ce ne sia uno
         private string actual_ftp_path; //percorso nel ftp dell'applicazione da aggiornare
         private string actual_app_code; //codice dell'applicazione da aggiornare
-        private string downloadDestinationFolder;
+        private string downloadDestinationFolder = Path.GetTempPath();
         private string lastDownloadedFile;
         private bool updateSuccessful;
         private bool isDisposed;
