@@ -30,13 +30,13 @@ namespace EvdeRex.ClientApp
 
             switch (serialMode)
             {
-                case Core.GeneralSettings.Enum_InterfaceMode.TALRIBEX:
+                case Core.GeneralSettings.Enum_InterfaceMode.CAN:
                     combo_talribexInterfaceMode.Enabled = true;
 
                     combo_databits.Enabled = combo_flowcontrol.Enabled = combo_parity.Enabled = combo_stopbit.Enabled = false;
                     break;
-                case Core.GeneralSettings.Enum_InterfaceMode.TALRIBEX16:                
-                case Core.GeneralSettings.Enum_InterfaceMode.TALRIBEX8:
+                case Core.GeneralSettings.Enum_InterfaceMode.RS485:                
+                case Core.GeneralSettings.Enum_InterfaceMode.RS232:
                     combo_talribexInterfaceMode.Enabled = true;
 
                     combo_databits.Enabled = combo_flowcontrol.Enabled = combo_parity.Enabled = combo_stopbit.Enabled = true;

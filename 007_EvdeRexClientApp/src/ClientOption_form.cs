@@ -50,48 +50,48 @@ namespace EvdeRex.ClientApp
 
 
             /* Init Values to ComboBoxes*/
-            if((int)GeneralSettings.GetVal< GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.InterfaceMode) >= (int)GeneralSettings.Enum_InterfaceMode.TALRIBEX 
-                && (int)GeneralSettings.GetVal<GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.InterfaceMode) <= (int)GeneralSettings.Enum_InterfaceMode.TALRIBEX16)
+            if((int)GeneralSettings.GetVal< GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__INTERFACE_MODE) >= (int)GeneralSettings.Enum_InterfaceMode.CAN 
+                && (int)GeneralSettings.GetVal<GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__INTERFACE_MODE) <= (int)GeneralSettings.Enum_InterfaceMode.RS485)
             {
                 // The stored mode number is used directly as the combo index, so the order of
                 // GetTalribexInterfaceMode must match Enum_InterfaceMode; the range check above
                 // keeps out values with no entry.
-                combo_talribexInterfaceMode.SelectedIndex = (GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.InterfaceMode));
+                combo_talribexInterfaceMode.SelectedIndex = (GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__INTERFACE_MODE));
             }
 
 
             // Each stored value is applied only when it is one of the offered items, so stale
             // settings leave the default first item instead of an invalid selection.
-            if (port_list.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.Port)))
+            if (port_list.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME)))
             {
-                combo_portName.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.Port);
+                combo_portName.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME);
             }
-            if (speed_list.Contains(GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.PortSpeed)))
+            if (speed_list.Contains(GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__SPEED)))
             {
-                combo_portSpeed.SelectedItem = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.PortSpeed);
+                combo_portSpeed.SelectedItem = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__SPEED);
             }
-            if (data_bits.Contains(GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.DataBits)))
+            if (data_bits.Contains(GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__DATABITS)))
             {
-                combo_databits.SelectedItem = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.DataBits);
+                combo_databits.SelectedItem = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__DATABITS);
             }
-            if (stop_bits.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.StopBits)))
+            if (stop_bits.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__STOPBIT)))
             {
-                combo_stopbit.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.StopBits);
+                combo_stopbit.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__STOPBIT);
             }
-            if (flow_control.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.FlowControl)))
+            if (flow_control.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE)))
             {
-                combo_flowcontrol.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.FlowControl);
+                combo_flowcontrol.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE);
             }
-            if (parity_modes.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.ParityMode)))
+            if (parity_modes.Contains(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__PARITY)))
             {
-                combo_parity.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.ParityMode);
+                combo_parity.SelectedItem = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__PARITY);
             }
-            if (combo_writeTimeout.Items.Contains((GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.WriteTimeOut)).ToString()))
+            if (combo_writeTimeout.Items.Contains((GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT)).ToString()))
             {
                 // The timeout list is assumed to run in steps of 100 from index 0, so a stored
                 // value of 300 selects index 3; a value that is in the list but off that step
                 // picks the wrong entry or throws.
-                combo_writeTimeout.SelectedIndex = (GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.WriteTimeOut)) / 100;
+                combo_writeTimeout.SelectedIndex = (GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT)) / 100;
             }
             else
             {
@@ -100,8 +100,8 @@ namespace EvdeRex.ClientApp
             }
 
 
-            tb_clientID.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.UID);
-            tb_pin.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.PIN);
+            tb_clientID.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_ID);
+            tb_pin.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_PASSWORD);
             
 
             //IP adresy
@@ -117,7 +117,7 @@ namespace EvdeRex.ClientApp
             IPAddress add;
             // The saved server address is resolved first; if that fails, the first local address
             // stays selected.
-            if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.ServerIP), out add))
+            if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out add))
             {
                 foreach (IPAddress a in iphe.AddressList)
                 {
@@ -156,23 +156,23 @@ namespace EvdeRex.ClientApp
             {
                 Log.TLogger.Info("Saving data");
                 //save data
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.Port, combo_portName.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.DataBits, combo_databits.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.FlowControl, combo_flowcontrol.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.ParityMode, combo_parity.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.WriteTimeOut, combo_writeTimeout.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.PortSpeed, combo_portSpeed.Text, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.StopBits, combo_stopbit.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME, combo_portName.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__DATABITS, combo_databits.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE, combo_flowcontrol.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__PARITY, combo_parity.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT, combo_writeTimeout.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__SPEED, combo_portSpeed.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__STOPBIT, combo_stopbit.Text, false);
                 // The mode is saved as its index, not its text, so the constructor can restore it
                 // as an index; -1 is saved when nothing is selected.
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.InterfaceMode, combo_talribexInterfaceMode.SelectedIndex, false);
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.UID, tb_clientID.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__INTERFACE_MODE, combo_talribexInterfaceMode.SelectedIndex, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_ID, tb_clientID.Text, false);
 
 
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.PIN,tb_pin.Text, false);                
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_PASSWORD,tb_pin.Text, false);                
                 // The selected address text is stored, so a loopback choice is saved as its
                 // numeric form.
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.ServerIP, combo_IPList.Text, false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP, combo_IPList.Text, false);
                 Close();
 
             }

@@ -200,7 +200,7 @@ namespace EvdeRex.ClientApp
 
                 // Settings must be ready before anything below reads them, including SetState and
                 // the connection calls.
-                GeneralSettings.Init(GeneralSettings.Enum_EvdeRex_settingsInitMode.Client);
+                GeneralSettings.Init(GeneralSettings.Enum_EvdeRex_settingsInitMode.PC_CLIENT);
                 // Records this form as the UI-thread target for the UIThreadInvoke calls made from
                 // socket callbacks.
                 ControlExtensions.Init(this);
@@ -300,7 +300,7 @@ namespace EvdeRex.ClientApp
             }
             this.plantsBindingSource.DataSource = this.archiveDataSet;
             this.tb_name.Enabled = this.tb_note.Enabled = this.tb_phoneNumber.Enabled = this.tb_pin.Enabled = false;
-            this.tb_customerNameInfo.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.SERVER_NAME);
+            this.tb_customerNameInfo.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__ACTUAL_CUSTOMER);
 
             if (!this.IsDockedMDI)
             {
@@ -312,10 +312,10 @@ namespace EvdeRex.ClientApp
                     {
                         Version updateversion = null;
                         Enum_updateType result = updater.CheckUpdateOnServer(out updateversion);
-                        if (result != Enum_updateType.npresent)
+                        if (result != Enum_updateType.NO_UPDATE)
                         {
                             notify_icon.BalloonTipText = String.Format(Strings.UPDATE_AVAILABLE, updateversion);
-                            if (result == Enum_updateType.prerelease)
+                            if (result == Enum_updateType.PRERELEASE)
                                 notify_icon.BalloonTipText += " (prerelease)";
                             notify_icon.ShowBalloonTip(5000);
                         }
@@ -398,13 +398,13 @@ namespace EvdeRex.ClientApp
 
                 // The serial port must open first. On failure only the remote controller is told,
                 // and nothing is shown locally.
-                if (connection_serialPort.StartWithoutLinkEvent(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_NAME),
-                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_BAUDRATE),
-                      GeneralSettings.GetVal<StopBits>(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_STOPBITS),
-                      GeneralSettings.GetVal<Handshake>(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_FLOWCONTROL),
-                      GeneralSettings.GetVal<Parity>(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_PARITY),
-                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_WRITETIMEOUT),
-                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_DATABITS),
+                if (connection_serialPort.StartWithoutLinkEvent(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME),
+                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__SPEED),
+                      GeneralSettings.GetVal<StopBits>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__STOPBIT),
+                      GeneralSettings.GetVal<Handshake>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE),
+                      GeneralSettings.GetVal<Parity>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__PARITY),
+                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT),
+                      GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__DATABITS),
                       IsRemoteControlled) == false)
                 {
                     SendToRemoteControl(EvdeRex_RemoteResponse.ERROR_SERIAL);
@@ -437,8 +437,8 @@ namespace EvdeRex.ClientApp
                     }
                     else
                     {
-                        host = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.SERVER_ADDRESS);
-                        port = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERVER_PORT);
+                        host = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI);
+                        port = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT);
                     }
 
                     if (StartClientConnection(mode, host, port))
@@ -470,10 +470,10 @@ namespace EvdeRex.ClientApp
             if (!String.IsNullOrEmpty(tb_numToCall.Text))
             {
                 IPAddress ip = null;
-                if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CONNECTION_INTHEHOST_INTERFACE_IP), out ip))
+                if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out ip))
                 {
-                    TLogger.Info("Starting listener on {0}:{1} from {2}", ip.ToString(), GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.SERVER_PORT), tb_numToCall.Text);
-                    connection_tcp.StartListener(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERVER_PORT), tb_numToCall.Text);
+                    TLogger.Info("Starting listener on {0}:{1} from {2}", ip.ToString(), GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), tb_numToCall.Text);
+                    connection_tcp.StartListener(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), tb_numToCall.Text);
                     return true;
                 }
             }

@@ -78,9 +78,9 @@ namespace EvdeRex.ClientApp
             // is destroyed on every "no" path.
             this.updater = new EvdeRex_update("CLIENT_PRES", canGetPrerelease, mustForceUpdate);
             var ver = updater.CheckUpdatedVersionPresence();
-            if (ver.Item2 != Enum_updateType.npresent)
+            if (ver.Item2 != Enum_updateType.NO_UPDATE)
             {
-                if (T_messageBox.Show(String.Format(Strings.UPDATE_QUESTION_WHEN_UPDATE_PRESENT + ((ver.Item2 == Enum_updateType.prerelease)? " (prerelease)" : ""), ver.Item1), Strings.LABEL_INFORMATION, T_MsgBoxButtons.YesNo, T_MsgBoxIcon.Question) == DialogResult.Yes)
+                if (T_messageBox.Show(String.Format(Strings.UPDATE_QUESTION_WHEN_UPDATE_PRESENT + ((ver.Item2 == Enum_updateType.PRERELEASE)? " (prerelease)" : ""), ver.Item1), Strings.LABEL_INFORMATION, T_MsgBoxButtons.YesNo, T_MsgBoxIcon.Question) == DialogResult.Yes)
                 {
                     FolderBrowserDialog fbd = new FolderBrowserDialog() { Description = Strings.UPDATE_FOLDERBROWSER_DESCRIPTION };
                     // If the folder dialog is cancelled, the update still runs with the updater's
@@ -110,8 +110,8 @@ namespace EvdeRex.ClientApp
 
         private void serverTestToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            String host = GeneralSettings.GetVal<String>(GeneralSettings.Enum_EvdeRex_settings.SERVER_ADDRESS);
-            Int32 port = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERVER_PORT);
+            String host = GeneralSettings.GetVal<String>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI);
+            Int32 port = GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT);
             // nocheck is true so the test runs whatever is in the call fields.
             if (this.StartClientConnection(Enum_clientMode.TEST, host, port, true))
             {

@@ -92,7 +92,7 @@ namespace EvdeRex.ClientApp
             IPAddress ip;
             // If the address fails to parse, ip stays null and is passed to CallTo as it is.
             IPAddress.TryParse(e.Data, out ip);
-            connection_tcp.CallTo(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.SERVER_PORT), checkReqMode(), this.tb_numToCall.Text, this.tb_remotePassword.Text);
+            connection_tcp.CallTo(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), checkReqMode(), this.tb_numToCall.Text, this.tb_remotePassword.Text);
         }
         private void tcpConnection_DisconnectRequestEventEvent(object sender, EventArgs e)
         {
@@ -116,7 +116,7 @@ namespace EvdeRex.ClientApp
         }
         private void connection_tcp_ConnectionFailEvent(object sender, EventArgs e)
         {
-            disclaimer.CheckForDisclaimer(GeneralSettings.GetVal<String>(GeneralSettings.Enum_EvdeRex_settings.SERVER_ADDRESS));
+            disclaimer.CheckForDisclaimer(GeneralSettings.GetVal<String>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI));
         }
         private void tcpConnection_DirectEvent(object sender, EventArgs e)
         {
@@ -141,7 +141,7 @@ namespace EvdeRex.ClientApp
 
                 // CAN mode routes both directions through a fresh codec; every other mode bridges
                 // bytes unchanged.
-                if (GeneralSettings.GetVal<GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.SYSTEM_OPERATION_MODE) == GeneralSettings.Enum_InterfaceMode.CAN)
+                if (GeneralSettings.GetVal<GeneralSettings.Enum_InterfaceMode>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__INTERFACE_MODE) == GeneralSettings.Enum_InterfaceMode.CAN)
                 {
 
                     codec_CAN = new CAN_codec();
@@ -181,7 +181,7 @@ namespace EvdeRex.ClientApp
                 String[] res = str.Split("#".ToCharArray());
                 if (res.Length > 0)
                 {
-                    GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERVER_NAME, res[0], false);
+                    GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__ACTUAL_CUSTOMER, res[0], false);
                     tb_customerNameInfo.Text = res[0];
                 }
                 if (res.Length > 1)

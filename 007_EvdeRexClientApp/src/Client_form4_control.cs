@@ -153,28 +153,28 @@ namespace EvdeRex.ClientApp
             {
                 switch (e.Data)
                 {
-                    case Enum_updateMessage.searching:
+                    case Enum_updateMessage.SEARCHING:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_SEARCH;
                         break;
-                    case Enum_updateMessage.error:
+                    case Enum_updateMessage.ERROR:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_ERROR;
                         break;
-                    case Enum_updateMessage.downloading:
+                    case Enum_updateMessage.DOWNLOADING:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_DOWNLOADING;
                         break;
-                    case Enum_updateMessage.done:
+                    case Enum_updateMessage.DONE:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_DONE;
                         break;
-                    case Enum_updateMessage.aborted:
+                    case Enum_updateMessage.ABORTED:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_ABORTED;
                         break;
-                    case Enum_updateMessage.networkerror:
+                    case Enum_updateMessage.NETWORK_ERROR:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_NETWORK_ERROR;
                         break;
-                    case Enum_updateMessage.updfound:
+                    case Enum_updateMessage.UPDATE_FOUND:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_UPDATE_FOUND;
                         break;
-                    case Enum_updateMessage.noupd:
+                    case Enum_updateMessage.NO_UPDATE_AVAILABLE:
                         this.steplabel_status.Text = Strings.UPDATE_MSG_NO_UPDATE_AVAILABLE;
                         break;
                 }
@@ -303,13 +303,13 @@ namespace EvdeRex.ClientApp
         /// </summary>
         private void remoteControl_SerialConfigCommandRequestedEvent(object sender, Talribex.T_Tools.GenericDataArgs<SerialConfig> e)
         {            
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_BAUDRATE, e.Data.Baudrate);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_NAME, e.Data.Name);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_DATABITS, e.Data.Databits);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_PARITY, e.Data.Parity);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_STOPBITS, e.Data.Stopbits);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_FLOWCONTROL, e.Data.FlowControl);
-            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.SERIAL_PORT_WRITETIMEOUT, e.Data.WriteTimeout);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__SPEED, e.Data.Baudrate);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME, e.Data.Name);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__DATABITS, e.Data.Databits);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__PARITY, e.Data.Parity);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__STOPBIT, e.Data.Stopbits);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE, e.Data.FlowControl);
+            GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT, e.Data.WriteTimeout);
             TLogger.Info("Serial port set to {0} at {1}", e.Data.Name, e.Data.Baudrate);
         }
 

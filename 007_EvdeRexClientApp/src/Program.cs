@@ -102,7 +102,7 @@ namespace EvdeRex.ClientApp
                 catch (Exception ex)
                 {
                     T_messageBox.Show(string.Format("{0}", ex.Message), International.Strings.LABEL_WARNING,
-                        T_MsgBoxButtons.OK, T_MsgBoxIcon.Warning, false);
+                        T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Warning, false);
                 }
             }
         }

@@ -7,7 +7,7 @@ using System.Threading;
 using Talribex.T_Controls;
 using Talribex.T_Tools;
 using EvdeRex.Core;
-using EvdeRex.Core.Utility;
+using static EvdeRex.Core.Utility;
 
 namespace EvdeRex.ClientApp
 {
@@ -37,10 +37,10 @@ namespace EvdeRex.ClientApp
 
             InitializeComponent();
 
-            num_remotePort.Value = Convert.ToInt32(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.REMOTE_PORT));
-            tb_remotePassword.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.REMOTE_PASSWORD);
-            tb_remoteIP.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.REMOTE_IP);
-            tb_code.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.REGISTRATION_CODE);
+            num_remotePort.Value = Convert.ToInt32(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT));
+            tb_remotePassword.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PASSWORD);
+            tb_remoteIP.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI);
+            tb_code.Text = GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__CUSTOMER_CODE);
         }
 
         private void button_close_Click(object sender, EventArgs e)
@@ -52,11 +52,11 @@ namespace EvdeRex.ClientApp
 
             if (errors == string.Empty)
             {
-                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.REMOTE_PORT, num_remotePort.Value, writeToFile: false);
+                GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, num_remotePort.Value);
 
-                if (tb_remoteIP.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.REMOTE_IP, tb_remoteIP.Text, writeToFile: false);
-                if (tb_remotePassword.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.REMOTE_PASSWORD, tb_remotePassword.Text, writeToFile: false);
-                if (tb_code.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.REGISTRATION_CODE, tb_code.Text, writeToFile: false);
+                if (tb_remoteIP.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI, tb_remoteIP.Text);
+                if (tb_remotePassword.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PASSWORD, tb_remotePassword.Text);
+                if (tb_code.IsValid) GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__CUSTOMER_CODE, tb_code.Text);
 
                 Close();
             }

@@ -224,7 +224,7 @@ namespace EvdeRex.ClientApp
                 // No message box is shown under remote control; the caller sees only the false
                 // result.
                 if (!isRemoteControlled)
-                    T_messageBox.Show(e.Message, "Error", T_MsgBoxButtons.Ok, T_MsgBoxIcon.Stop, false);
+                    T_messageBox.Show(e.Message, "Error", T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Stop, false);
                 return false;
             }
             return true;
@@ -250,7 +250,7 @@ namespace EvdeRex.ClientApp
             }
             catch (Exception e)
             {
-                T_messageBox.Show(e.Message, "Error", T_MsgBoxButtons.Ok, T_MsgBoxIcon.Stop, false);
+                T_messageBox.Show(e.Message, "Error", T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Stop, false);
                 return false;
             }
             return true;
