@@ -1,0 +1,111 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace EvdeRex.Tests
+{
+    /// <summary>
+    /// Reaches the designer fields and handlers of the forms, and runs their message loop.
+    /// </summary>
+    static class Ui
+    {
+        const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+
+        public static T Field<T>(object target, string name)
+        {
+            var type = target as Type ?? target.GetType();
+            for (; type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, Any);
+                if (field != null) return (T)field.GetValue(target is Type ? null : target);
+            }
+            throw new MissingFieldException(name);
+        }
+
+        public static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, Any).SetValue(target, value);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            var method = target.GetType().GetMethods(Any).First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            return method.Invoke(target, args);
+        }
+
+        public static void Pump(int milliseconds, Func<bool> until = null)
+        {
+            var watch = Stopwatch.StartNew();
+            while (watch.ElapsedMilliseconds < milliseconds && (until == null || !until()))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Answers the message boxes that open on this thread while it lives: each one is clicked on the
+    /// next queued button text (the first button when the queue is empty) and its text is kept.
+    /// Forms of other types can be handled by a callback.
+    /// </summary>
+    sealed class Dialogs : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly Queue<string> answers = new Queue<string>();
+        private readonly Dictionary<Type, Action<Form>> handlers = new Dictionary<Type, Action<Form>>();
+        private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
+
+        public Dialogs(params string[] answers)
+        {
+            foreach (var a in answers) this.answers.Enqueue(a);
+            timer.Tick += (s, e) => Tick();
+            timer.Start();
+        }
+
+        public Dialogs On<T>(Action<T> handler) where T : Form
+        {
+            handlers[typeof(T)] = f => handler((T)f);
+            return this;
+        }
+
+        public void Answer(params string[] more)
+        {
+            foreach (var a in more) answers.Enqueue(a);
+        }
+
+        private void Tick()
+        {
+            foreach (var form in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (!form.Visible) continue;
+                if (form.GetType().Name == "MessageBoxForm")
+                {
+                    Texts.Add(Ui.Field<string>(form, "msgbox_text"));
+                    var buttons = Ui.Field<Button[]>(form, "buttons").Where(b => b != null).ToList();
+                    var wanted = answers.Count > 0 ? answers.Dequeue() : null;
+                    (buttons.FirstOrDefault(b => b.Text == wanted) ?? buttons[0]).PerformClick();
+                    return;
+                }
+                Action<Form> handler;
+                if (handlers.TryGetValue(form.GetType(), out handler) && form.Modal)
+                {
+                    handlers.Remove(form.GetType());
+                    // Run from the form's message loop, not inside this tick, so the handler may
+                    // open message boxes of its own.
+                    form.BeginInvoke(new Action(() => handler(form)));
+                    return;
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
