@@ -57,7 +57,7 @@ namespace EvdeRex.Tests
     {
         public readonly List<string> Texts = new List<string>();
         private readonly Queue<string> answers = new Queue<string>();
-        private readonly Dictionary<Type, Action<Form>> handlers = new Dictionary<Type, Action<Form>>();
+        private readonly Dictionary<string, Action<Form>> handlers = new Dictionary<string, Action<Form>>();
         private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 
         public Dialogs(params string[] answers)
@@ -69,7 +69,16 @@ namespace EvdeRex.Tests
 
         public Dialogs On<T>(Action<T> handler) where T : Form
         {
-            handlers[typeof(T)] = f => handler((T)f);
+            handlers[typeof(T).Name] = f => handler((T)f);
+            return this;
+        }
+
+        /// <summary>
+        /// For the dialogs' own forms, such as the folder browser's.
+        /// </summary>
+        public Dialogs On(string typeName, Action<Form> handler)
+        {
+            handlers[typeName] = handler;
             return this;
         }
 
@@ -92,9 +101,9 @@ namespace EvdeRex.Tests
                     return;
                 }
                 Action<Form> handler;
-                if (handlers.TryGetValue(form.GetType(), out handler) && form.Modal)
+                if (handlers.TryGetValue(form.GetType().Name, out handler) && form.Modal)
                 {
-                    handlers.Remove(form.GetType());
+                    handlers.Remove(form.GetType().Name);
                     // Run from the form's message loop, not inside this tick, so the handler may
                     // open message boxes of its own.
                     form.BeginInvoke(new Action(() => handler(form)));

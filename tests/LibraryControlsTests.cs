@@ -223,16 +223,21 @@ namespace EvdeRex.Tests
         public readonly int Port;
         private readonly Process process;
 
-        public FtpServer()
+        /// <summary>
+        /// Debian's pyftpdlib on 127.0.0.1:port (0: any free port) with one user.
+        /// </summary>
+        public FtpServer(int port, string user, string password)
         {
-            Directory.CreateDirectory(Path.Combine(Root, "FOLDER", "SUB"));
-            File.WriteAllBytes(Path.Combine(Root, "FOLDER", "small.bin"), Enumerable.Range(0, 50000).Select(i => (byte)i).ToArray());
-            File.WriteAllBytes(Path.Combine(Root, "FOLDER", "big.bin"), new byte[64 * 1024 * 1024]);
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            process = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format("-m pyftpdlib -i 127.0.0.1 -p {0} -d {1} -u user -P pass", Port, Root)) { UseShellExecute = false, RedirectStandardError = true });
+            Directory.CreateDirectory(Root);
+            if (port == 0)
+            {
+                var listener = new TcpListener(IPAddress.Loopback, 0);
+                listener.Start();
+                port = ((IPEndPoint)listener.LocalEndpoint).Port;
+                listener.Stop();
+            }
+            Port = port;
+            process = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format("-m pyftpdlib -i 127.0.0.1 -p {0} -d {1} -u {2} -P {3}", Port, Root, user, password)) { UseShellExecute = false, RedirectStandardError = true });
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();
             var watch = Stopwatch.StartNew();
@@ -243,6 +248,13 @@ namespace EvdeRex.Tests
             }
         }
 
+        public void AddFile(string path, byte[] content)
+        {
+            var full = Path.Combine(Root, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(full));
+            File.WriteAllBytes(full, content);
+        }
+
         public FtpClient Client()
         {
             return new FtpClient { Host = "ftp://127.0.0.1:" + Port, Username = "user", Password = "pass" };
@@ -250,15 +262,29 @@ namespace EvdeRex.Tests
 
         public void Dispose()
         {
-            try { process.Kill(); } catch (InvalidOperationException) { }
-            Directory.Delete(Root, true);
+            try { process.Kill(); process.WaitForExit(5000); } catch (InvalidOperationException) { }
+            if (Directory.Exists(Root)) Directory.Delete(Root, true);
         }
     }
 
-    public class FtpClientTests : IClassFixture<FtpServer>
+    public sealed class SampleFtpServer : IDisposable
+    {
+        public readonly FtpServer Server = new FtpServer(0, "user", "pass");
+
+        public SampleFtpServer()
+        {
+            Server.AddFile("FOLDER/SUB/.keep", new byte[0]);
+            Server.AddFile("FOLDER/small.bin", Enumerable.Range(0, 50000).Select(i => (byte)i).ToArray());
+            Server.AddFile("FOLDER/big.bin", new byte[64 * 1024 * 1024]);
+        }
+
+        public void Dispose() { Server.Dispose(); }
+    }
+
+    public class FtpClientTests : IClassFixture<SampleFtpServer>
     {
         private readonly FtpServer server;
-        public FtpClientTests(FtpServer server) { this.server = server; }
+        public FtpClientTests(SampleFtpServer sample) { server = sample.Server; }
 
         [Fact]
         public void ListsChangesFolderAndDownloadsWithPercent()

@@ -52,10 +52,21 @@ namespace Talribex.T_Tools
             private volatile bool aborted;
             private FtpWebRequest activeRequest;
 
+            private string host;
+
             /// <summary>
-            /// Server address as "ftp://name" (or "ftp://name:port").
+            /// Server address as "ftp://name" (or "ftp://name:port"); setting it starts again from
+            /// the server's root folder.
             /// </summary>
-            public string Host { get; set; }
+            public string Host
+            {
+                get { return host; }
+                set
+                {
+                    host = value;
+                    currentPath.Clear();
+                }
+            }
             public string Username { get; set; }
             public string Password { get; set; }
 
