@@ -385,6 +385,10 @@ namespace EvdeRex.Tests
                 Assert.Equal("DIRECT\r", device.Text("\r"));
                 WaitStatus("ONLINE");
                 Assert.Equal("GSM\r\n00393471234567", Get<TextBox>("tb_deviceType").Text);
+                form.Close();
+                Assert.False(form.Visible);
+                Assert.DoesNotContain(Strings.QUESTION_CLOSE, dialogs.Texts);
+                Get<ToolStripMenuItem>("showToolStripMenuItem").PerformClick();
 
                 device.Send("hello");
                 Assert.Equal("hello", Encoding.ASCII.GetString(serial.Received(5)));
