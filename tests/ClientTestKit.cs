@@ -37,6 +37,28 @@ namespace EvdeRex.Tests
             return method.Invoke(target, args);
         }
 
+        public static int FreePort()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+            probe.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Fresh client settings pointing at a relay on loopback and a serial port.
+        /// </summary>
+        public static void ClientSettings(int relayPort, string serialPort, string localId)
+        {
+            GeneralSettingsTests.ClearRegistry();
+            EvdeRex.Core.GeneralSettings.Init(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settingsInitMode.PC_CLIENT);
+            EvdeRex.Core.GeneralSettings.Save(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI, "127.0.0.1");
+            EvdeRex.Core.GeneralSettings.Save(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, relayPort);
+            EvdeRex.Core.GeneralSettings.Save(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settings.CLIENT__COM__NAME, serialPort);
+            EvdeRex.Core.GeneralSettings.Save(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_ID, localId);
+        }
+
         public static void Pump(int milliseconds, Func<bool> until = null)
         {
             var watch = Stopwatch.StartNew();

@@ -21,82 +21,22 @@ using static EvdeRex.Core.GeneralSettings;
 namespace EvdeRex.Tests
 {
     /// <summary>
-    /// The serial device: a pty pair made by socat; the client opens Port, the test plays the
-    /// device on the other end.
+    /// The far end of a stream that the test plays: what arrives is collected by a reader thread.
     /// </summary>
-    sealed class SerialDevice : IDisposable
+    abstract class StreamPeer
     {
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "pty_" + Guid.NewGuid().ToString("N"));
-        private readonly Process socat;
-        private readonly FileStream device;
-        private readonly List<byte> received = new List<byte>();
-        public string Port { get { return Path.Combine(folder, "client"); } }
-
-        public SerialDevice()
-        {
-            Directory.CreateDirectory(folder);
-            var deviceEnd = Path.Combine(folder, "device");
-            socat = Process.Start(new ProcessStartInfo("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", Port, deviceEnd)) { UseShellExecute = false });
-            Ui.Pump(5000, () => File.Exists(Port) && File.Exists(deviceEnd));
-            device = new FileStream(deviceEnd, FileMode.Open, FileAccess.ReadWrite);
-            new Thread(() =>
-            {
-                var buffer = new byte[256];
-                try
-                {
-                    int read;
-                    while ((read = device.Read(buffer, 0, buffer.Length)) > 0)
-                        lock (received) received.AddRange(buffer.Take(read));
-                }
-                catch (IOException) { }
-                catch (ObjectDisposedException) { }
-            }) { IsBackground = true }.Start();
-        }
-
-        public void Write(byte[] data)
-        {
-            device.Write(data, 0, data.Length);
-            device.Flush();
-        }
-
-        public byte[] Received(int count)
-        {
-            Ui.Pump(5000, () => { lock (received) return received.Count >= count; });
-            lock (received)
-            {
-                var ret = received.ToArray();
-                received.Clear();
-                return ret;
-            }
-        }
-
-        public void Dispose()
-        {
-            try { socat.Kill(); } catch (InvalidOperationException) { }
-            device.Dispose();
-            Directory.Delete(folder, true);
-        }
-    }
-
-    /// <summary>
-    /// A plain TCP peer: a device on the relay, or a fake server.
-    /// </summary>
-    sealed class Peer : IDisposable
-    {
-        public readonly TcpClient Tcp;
         private readonly List<byte> received = new List<byte>();
         public bool Closed { get; private set; }
 
-        public Peer(TcpClient tcp)
+        protected void StartReading(Stream stream)
         {
-            Tcp = tcp;
             new Thread(() =>
             {
                 var buffer = new byte[1024];
                 try
                 {
                     int read;
-                    while ((read = Tcp.GetStream().Read(buffer, 0, buffer.Length)) > 0)
+                    while ((read = stream.Read(buffer, 0, buffer.Length)) > 0)
                         lock (received) received.AddRange(buffer.Take(read));
                 }
                 catch (IOException) { }
@@ -104,16 +44,6 @@ namespace EvdeRex.Tests
                 Closed = true;
             }) { IsBackground = true }.Start();
         }
-
-        public static Peer Connect(int port, string setupLine)
-        {
-            var peer = new Peer(new TcpClient("127.0.0.1", port));
-            peer.Send(setupLine + "\r");
-            return peer;
-        }
-
-        public void Send(string text) { Send(Encoding.GetEncoding("iso-8859-1").GetBytes(text)); }
-        public void Send(byte[] data) { Tcp.GetStream().Write(data, 0, data.Length); }
 
         public byte[] Received(int count)
         {
@@ -140,6 +70,65 @@ namespace EvdeRex.Tests
             });
             return text.ToString();
         }
+    }
+
+    /// <summary>
+    /// The serial device: a pty pair made by socat; the client opens Port, the test plays the
+    /// device on the other end.
+    /// </summary>
+    sealed class SerialDevice : StreamPeer, IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "pty_" + Guid.NewGuid().ToString("N"));
+        private readonly Process socat;
+        private readonly FileStream device;
+        public string Port { get { return Path.Combine(folder, "client"); } }
+
+        public SerialDevice()
+        {
+            Directory.CreateDirectory(folder);
+            var deviceEnd = Path.Combine(folder, "device");
+            socat = Process.Start(new ProcessStartInfo("socat", string.Format("pty,raw,echo=0,link={0} pty,raw,echo=0,link={1}", Port, deviceEnd)) { UseShellExecute = false });
+            Ui.Pump(5000, () => File.Exists(Port) && File.Exists(deviceEnd));
+            device = new FileStream(deviceEnd, FileMode.Open, FileAccess.ReadWrite);
+            StartReading(device);
+        }
+
+        public void Write(byte[] data)
+        {
+            device.Write(data, 0, data.Length);
+            device.Flush();
+        }
+
+        public void Dispose()
+        {
+            try { socat.Kill(); } catch (InvalidOperationException) { }
+            device.Dispose();
+            Directory.Delete(folder, true);
+        }
+    }
+
+    /// <summary>
+    /// A plain TCP peer: a device on the relay, a remote controller, or a fake server.
+    /// </summary>
+    sealed class Peer : StreamPeer, IDisposable
+    {
+        public readonly TcpClient Tcp;
+
+        public Peer(TcpClient tcp)
+        {
+            Tcp = tcp;
+            StartReading(tcp.GetStream());
+        }
+
+        public static Peer Connect(int port, string setupLine)
+        {
+            var peer = new Peer(new TcpClient("127.0.0.1", port));
+            peer.Send(setupLine + "\r");
+            return peer;
+        }
+
+        public void Send(string text) { Send(Encoding.GetEncoding("iso-8859-1").GetBytes(text)); }
+        public void Send(byte[] data) { Tcp.GetStream().Write(data, 0, data.Length); }
 
         public void Dispose() { Tcp.Close(); }
     }
@@ -244,10 +233,7 @@ namespace EvdeRex.Tests
         [Fact]
         public void ListenerGrantsOnlyTheNamedPeerWithThePassword()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
+            int port = Ui.FreePort();
             var events = new List<string>();
             var data = new List<byte>();
             using (var socket = new PCSockets())
@@ -315,12 +301,7 @@ namespace EvdeRex.Tests
 
         public ClientConnectionTests()
         {
-            GeneralSettingsTests.ClearRegistry();
-            Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_URI, "127.0.0.1");
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, relay.Port);
-            Save(Enum_EvdeRex_settings.CLIENT__COM__NAME, serial.Port);
-            Save(Enum_EvdeRex_settings.CLIENT__LOCAL_ID, "PC_7");
+            Ui.ClientSettings(relay.Port, serial.Port, "PC_7");
         }
 
         private void Start(Enum_InterfaceMode mode)

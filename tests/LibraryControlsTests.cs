@@ -229,14 +229,7 @@ namespace EvdeRex.Tests
         public FtpServer(int port, string user, string password)
         {
             Directory.CreateDirectory(Root);
-            if (port == 0)
-            {
-                var listener = new TcpListener(IPAddress.Loopback, 0);
-                listener.Start();
-                port = ((IPEndPoint)listener.LocalEndpoint).Port;
-                listener.Stop();
-            }
-            Port = port;
+            Port = port == 0 ? Ui.FreePort() : port;
             process = Process.Start(new ProcessStartInfo("/usr/bin/python3", string.Format("-m pyftpdlib -i 127.0.0.1 -p {0} -d {1} -u {2} -P {3}", Port, Root, user, password)) { UseShellExecute = false, RedirectStandardError = true });
             process.ErrorDataReceived += (s, e) => { };
             process.BeginErrorReadLine();

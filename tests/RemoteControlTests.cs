@@ -22,26 +22,12 @@ namespace EvdeRex.Tests
         private readonly RelayServer relay = new RelayServer(0, "1234", "Remote customer#2099-12-31");
         private readonly SerialDevice serial = new SerialDevice();
         private readonly Dialogs dialogs = new Dialogs();
-        private readonly int port = FreePort();
+        private readonly int port = Ui.FreePort();
         private readonly Client_form form;
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
 
         public RemoteControlTests()
         {
-            GeneralSettingsTests.ClearRegistry();
-            Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_URI, "127.0.0.1");
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, relay.Port);
-            Save(Enum_EvdeRex_settings.CLIENT__COM__NAME, serial.Port);
-            Save(Enum_EvdeRex_settings.CLIENT__LOCAL_ID, "PC_9");
+            Ui.ClientSettings(relay.Port, serial.Port, "PC_9");
             Save(Enum_EvdeRex_settings.CLIENT__TCP_MONITOR_PASSWORD, "remote1");
             Program.globalCultureInfo = new CultureInfo("en-US");
             form = new Client_form(false, false, port, IPAddress.Loopback);

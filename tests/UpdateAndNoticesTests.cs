@@ -109,18 +109,11 @@ namespace EvdeRex.Tests
         [Fact]
         public void FormShowsTheNoticesAndTheDisclaimerOnAFailedConnection()
         {
-            GeneralSettingsTests.ClearRegistry();
-            Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_URI, "127.0.0.1");
-            Save(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, ((IPEndPoint)probe.LocalEndpoint).Port);
-            probe.Stop();
             Program.globalCultureInfo = new CultureInfo("en-US");
             using (var serial = new SerialDevice())
             using (var dialogs = new Dialogs())
             {
-                Save(Enum_EvdeRex_settings.CLIENT__COM__NAME, serial.Port);
+                Ui.ClientSettings(Ui.FreePort(), serial.Port, "PC_5");
                 var form = new Client_form(false, false, -1, IPAddress.Loopback);
                 var info = Ui.Field<PictureBox>(form, "infoPicture");
                 Ui.Pump(5000, () => info.Visible);
