@@ -57,7 +57,9 @@ namespace EvdeRex.Tests
         public ClientDeskTests()
         {
             GeneralSettingsTests.ClearRegistry();
-            File.Delete(siteFile);
+            // An empty site list, so only the first-run test shows the warning while the splash
+            // is up (two UI threads race in Mono's X11 driver).
+            new ArchiveDataSet().WriteXml(siteFile);
             Program.globalCultureInfo = new CultureInfo("en-US");
             form = new Client_form(false, false, -1, IPAddress.Loopback);
             Ui.Pump(300);
@@ -76,11 +78,17 @@ namespace EvdeRex.Tests
         [Fact]
         public void FirstRunWarnsWritesTheSiteListAndShowsOffline()
         {
-            Assert.Equal(Strings.WARN_NOXMLFOUND, dialogs.Texts.First());
-            Assert.True(File.Exists(siteFile));
-            Assert.Equal("Offline", Get<StepLabel>("steplabel_status").Text);
-            Assert.Equal(Strings.LABEL_CONNECT, Get<T_Button>("Button_connect").Text);
-            Assert.Equal("RPC_", GetVal<string>(Enum_EvdeRex_settings.CLIENT__LOCAL_ID).Substring(0, 4));
+            File.Delete(siteFile);
+            using (var first = new Client_form(false, false, -1, IPAddress.Loopback))
+            {
+                Ui.Pump(300);
+                Assert.Equal(Strings.WARN_NOXMLFOUND, dialogs.Texts.First());
+                Assert.True(File.Exists(siteFile));
+                Assert.Equal("Offline", Ui.Field<StepLabel>(first, "steplabel_status").Text);
+                Assert.Equal(Strings.LABEL_CONNECT, Ui.Field<T_Button>(first, "Button_connect").Text);
+                Assert.Equal("RPC_", GetVal<string>(Enum_EvdeRex_settings.CLIENT__LOCAL_ID).Substring(0, 4));
+                Ui.SetField(first, "askSureClosing", false);
+            }
         }
 
         [Fact]

@@ -47,10 +47,15 @@ namespace EvdeRex.Tests
         }
 
         /// <summary>
-        /// Fresh client settings pointing at a relay on loopback and a serial port.
+        /// Fresh client settings pointing at a relay on loopback and a serial port, and a site
+        /// list, so no first-run warning shows while the splash is up (two UI threads race in
+        /// Mono's X11 driver).
         /// </summary>
         public static void ClientSettings(int relayPort, string serialPort, string localId)
         {
+            var siteFile = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.ExecutablePath), "plants.dat");
+            if (!System.IO.File.Exists(siteFile))
+                new EvdeRex.ClientApp.ArchiveDataSet().WriteXml(siteFile);
             GeneralSettingsTests.ClearRegistry();
             EvdeRex.Core.GeneralSettings.Init(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settingsInitMode.PC_CLIENT);
             EvdeRex.Core.GeneralSettings.Save(EvdeRex.Core.GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_URI, "127.0.0.1");
