@@ -205,7 +205,7 @@ namespace EvdeRex.Tests
                 var file = Path.Combine(destination, "x_98.0.0.0.exe");
                 Assert.Equal(setup, File.ReadAllBytes(file));
                 updater.LaunchSetup();
-                Ui.Pump(15000, () => File.Exists(file + ".installed"));
+                Ui.Pump(15000, () => File.Exists(file + ".installed") && new FileInfo(file + ".installed").Length > 0);
                 Assert.StartsWith("/noCheck", File.ReadAllText(file + ".installed"));
             }
         }
