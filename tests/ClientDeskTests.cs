@@ -214,48 +214,44 @@ namespace EvdeRex.Tests
 
         private const string Book = "<book><Plants><PhoneNumber>001</PhoneNumber><Name>New</Name></Plants><Plants><PhoneNumber>002</PhoneNumber><Pin>2222</Pin></Plants></book>";
 
+        /// <summary>
+        /// Imports file into a copy of sites, answering the questions; the form and the last message.
+        /// </summary>
+        private static Tuple<ExportData_form, string> Import(ArchiveDataSet sites, string file, params string[] answers)
+        {
+            using (var dialogs = new Dialogs(answers))
+            {
+                var form = new ExportData_form(sites, file);
+                Ui.SetField(form, "importFilename", file);
+                Ui.Call(form, "but_import_Click", null, EventArgs.Empty);
+                form.Dispose();
+                return Tuple.Create(form, dialogs.Texts.LastOrDefault());
+            }
+        }
+
         [Fact]
         public void ImportMergesByNumberOrReplacesAfterTwoConfirmations()
         {
             var file = Temp(".xml", Book);
             var sites = Sites();
-            using (var dialogs = new Dialogs("No"))
-            using (var form = new ExportData_form(sites, file))
-            {
-                Ui.SetField(form, "importFilename", file);
-                Ui.Call(form, "but_import_Click", null, EventArgs.Empty);
-                Assert.True(form.ExportSuccessful);
-                Assert.Equal(Strings.JOB_DONE, dialogs.Texts.Last());
-                var merged = form.NewDataset.Plants;
-                Assert.Equal(2, merged.Rows.Count);
-                Assert.Equal("New", merged.Single(r => r.PhoneNumber == "001").Name);
-                Assert.Equal("1111", merged.Single(r => r.PhoneNumber == "001").Pin);
-                Assert.Equal("Old", sites.Plants.Single().Name);
-            }
-            using (var dialogs = new Dialogs("Yes", "No"))
-            using (var form = new ExportData_form(sites, file))
-            {
-                Ui.SetField(form, "importFilename", file);
-                Ui.Call(form, "but_import_Click", null, EventArgs.Empty);
-                Assert.Equal("New", form.NewDataset.Plants.Single(r => r.PhoneNumber == "001").Name);
-            }
-            using (var dialogs = new Dialogs("Yes", "Yes"))
-            using (var form = new ExportData_form(sites, file))
-            {
-                Ui.SetField(form, "importFilename", file);
-                Ui.Call(form, "but_import_Click", null, EventArgs.Empty);
-                Assert.Equal(2, form.NewDataset.Plants.Rows.Count);
-                Assert.Null(form.NewDataset.Plants.Single(r => r.PhoneNumber == "001").Pin);
-            }
-            var bad = Temp(".xml", "<book><unclosed></book>");
-            using (var dialogs = new Dialogs("No"))
-            using (var form = new ExportData_form(sites, bad))
-            {
-                Ui.SetField(form, "importFilename", bad);
-                Ui.Call(form, "but_import_Click", null, EventArgs.Empty);
-                Assert.False(form.ExportSuccessful);
-                Assert.Equal(Strings.ERROR_CANT_IMPORT, dialogs.Texts.Last());
-            }
+            var merge = Import(sites, file, "No");
+            Assert.True(merge.Item1.ExportSuccessful);
+            Assert.Equal(Strings.JOB_DONE, merge.Item2);
+            var merged = merge.Item1.NewDataset.Plants;
+            Assert.Equal(2, merged.Rows.Count);
+            Assert.Equal("New", merged.Single(r => r.PhoneNumber == "001").Name);
+            Assert.Equal("1111", merged.Single(r => r.PhoneNumber == "001").Pin);
+            Assert.Equal("Old", sites.Plants.Single().Name);
+
+            Assert.Equal("New", Import(sites, file, "Yes", "No").Item1.NewDataset.Plants.Single(r => r.PhoneNumber == "001").Name);
+
+            var replaced = Import(sites, file, "Yes", "Yes").Item1.NewDataset.Plants;
+            Assert.Equal(2, replaced.Rows.Count);
+            Assert.Null(replaced.Single(r => r.PhoneNumber == "001").Pin);
+
+            var bad = Import(sites, Temp(".xml", "<book><unclosed></book>"), "No");
+            Assert.False(bad.Item1.ExportSuccessful);
+            Assert.Equal(Strings.ERROR_CANT_IMPORT, bad.Item2);
         }
 
         [Fact]
