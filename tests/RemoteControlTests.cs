@@ -133,6 +133,8 @@ namespace EvdeRex.Tests
             using (var controller = Controller())
             {
                 Assert.Equal("ERROR_WRONG_PARAMETERS\n", Command(controller, "SERIAL /dev/ttyS1 fast", "\n"));
+                Assert.Equal("ERROR_WRONG_PARAMETERS\n", Command(controller, "HIDE now", "\n"));
+                Assert.True(form.Visible);
                 controller.Send("SERIAL /dev/ttyUSB3 9600 2 7 2 1 300\n");
                 Ui.Pump(3000, () => GetVal<string>(Enum_EvdeRex_settings.CLIENT__COM__NAME) == "/dev/ttyUSB3");
                 Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);

@@ -161,6 +161,9 @@ namespace EvdeRex.ClientApp.Remote
                 RemoteConnectionGrantedEvent?.Invoke(this, EventArgs.Empty);
                 return true;
             }
+            // The commands without arguments act only when given alone.
+            if (words.Length != 1 && (command == "ANSWER" || command == "DISCONNECT" || command == "TEST" || command == "SHOW" || command == "HIDE" || command == "CLOSE"))
+                return false;
             switch (command)
             {
                 case "CONNECT":
@@ -169,13 +172,13 @@ namespace EvdeRex.ClientApp.Remote
                     return true;
                 case "ANSWER":
                     AnswerCommandRequestedEvent?.Invoke(this, EventArgs.Empty);
-                    return words.Length == 1;
+                    return true;
                 case "DISCONNECT":
                     DisconnectionRequestedEvent?.Invoke(this, EventArgs.Empty);
-                    return words.Length == 1;
+                    return true;
                 case "TEST":
                     TestEvent?.Invoke(this, EventArgs.Empty);
-                    return words.Length == 1;
+                    return true;
                 case "SERIAL":
                     var config = ParseSerialConfig(words);
                     if (config == null) return false;
@@ -184,10 +187,10 @@ namespace EvdeRex.ClientApp.Remote
                 case "SHOW":
                 case "HIDE":
                     ShowEvent?.Invoke(this, new GenericDataArgs<bool>(command == "SHOW"));
-                    return words.Length == 1;
+                    return true;
                 case "CLOSE":
                     CloseAppEvent?.Invoke(this, EventArgs.Empty);
-                    return words.Length == 1;
+                    return true;
                 case "NOPOPUP":
                     if (words.Length != 2 || (words[1] != "ON" && words[1] != "OFF")) return false;
                     noPopUpOnGui = words[1] == "ON";
