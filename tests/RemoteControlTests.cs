@@ -153,9 +153,19 @@ namespace EvdeRex.Tests
                 Ui.Pump(3000, () => form.Visible);
                 Assert.True(form.Visible);
 
-                controller.Send("CLOSE\n");
-                Ui.Pump(3000, () => form.IsDisposed || !form.Visible);
-                Assert.False(form.Visible);
+                // Closing drops the controller; nothing may then reach the disposed form.
+                var thrown = new System.Collections.Generic.List<object>();
+                UnhandledExceptionEventHandler record = (s, e) => thrown.Add(e.ExceptionObject);
+                AppDomain.CurrentDomain.UnhandledException += record;
+                try
+                {
+                    controller.Send("CLOSE\n");
+                    Ui.Pump(3000, () => controller.Closed);
+                    Ui.Pump(300);
+                }
+                finally { AppDomain.CurrentDomain.UnhandledException -= record; }
+                Assert.True(form.IsDisposed);
+                Assert.Empty(thrown);
                 Assert.Empty(dialogs.Texts.Where(t => t == Strings.QUESTION_CLOSE));
             }
         }

@@ -139,7 +139,9 @@ namespace EvdeRex.ClientApp.Remote
                 noPopUpOnGui = false;
                 controller = null;
                 TLogger.Info("Remote controller left");
-                RemoteDisconnectedEvent?.Invoke(this, EventArgs.Empty);
+                // Not once disposed: the form that handles it is gone.
+                if (listener != null)
+                    RemoteDisconnectedEvent?.Invoke(this, EventArgs.Empty);
             }
         }
 
