@@ -241,8 +241,8 @@ namespace EvdeRex.ClientApp
             this.tb_remoteIP.NormalBackColor = System.Drawing.Color.FromArgb(240, 240, 255);
             this.tb_remoteIP.NormalForeColor = System.Drawing.Color.Black;
             this.tb_remoteIP.Reversed = false;
-            this.tb_remoteIP.ValidSet = "^((\\w+((-+)?)((\\w+)?)\\.)+([a-zA-Z])+|((2[0-5]{2}|1[0-9]{2}|[0-9]{1,2})\\.){3}(2" +
-    "[0-5]{2}|1[0-9]{2}|[0-9]{1,2}))(/)?$";
+            this.tb_remoteIP.ValidSet = "^((\\w+((-+)?)((\\w+)?)\\.)+([a-zA-Z])+|((25[0-5]|2[0-4][0-9]|1[0-9]{2}|[0-9]{1,2})\\.){3}(2" +
+    "5[0-5]|2[0-4][0-9]|1[0-9]{2}|[0-9]{1,2}))(/)?$";
             // 
             // button_close
             // 
