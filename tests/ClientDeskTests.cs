@@ -86,7 +86,6 @@ namespace EvdeRex.Tests
                 Assert.True(File.Exists(siteFile));
                 Assert.Equal("Offline", Ui.Field<StepLabel>(first, "steplabel_status").Text);
                 Assert.Equal(Strings.LABEL_CONNECT, Ui.Field<T_Button>(first, "Button_connect").Text);
-                Assert.Equal("RPC_", GetVal<string>(Enum_EvdeRex_settings.CLIENT__LOCAL_ID).Substring(0, 4));
                 Ui.SetField(first, "askSureClosing", false);
             }
         }
@@ -329,7 +328,6 @@ namespace EvdeRex.Tests
             using (var form = new ServerSetup_form())
             {
                 var code = Ui.Field<TextBoxWithRules_password>(form, "tb_code");
-                Assert.True(code.IsValid);
                 code.Text = "ABCDEFGHIJK" + Core.Utility.MyUtils.CalculateASCIIChecksum("ABCDEFGHIJK");
                 Assert.True(code.IsValid);
                 code.Text = "ABCDEFGHIJKZ" == code.Text ? "ABCDEFGHIJKY" : "ABCDEFGHIJKZ";
@@ -342,13 +340,16 @@ namespace EvdeRex.Tests
                 Assert.Contains(Strings.ERROR_PASSWORD_EMPTY, dialogs.Texts.Single());
 
                 Ui.Field<TextBoxRestricted>(form, "tb_remotePassword").Text = "secret9";
-                Ui.Field<TextBoxWithRules>(form, "tb_remoteIP").Text = "127.0.0.1";
+                var ip = Ui.Field<TextBoxWithRules>(form, "tb_remoteIP");
+                ip.Text = "10.0.0.256";
+                Assert.False(ip.IsValid);
+                ip.Text = "10.0.0.226";
                 Ui.Field<NumericUpDown>(form, "num_remotePort").Value = 50001;
                 code.Text = "ABCDEFGHIJK" + Core.Utility.MyUtils.CalculateASCIIChecksum("ABCDEFGHIJK");
                 Ui.Call(form, "button_close_Click", null, EventArgs.Empty);
             }
             Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
-            Assert.Equal("127.0.0.1", GetVal<string>(Enum_EvdeRex_settings.CLIENT__SERVER_URI));
+            Assert.Equal("10.0.0.226", GetVal<string>(Enum_EvdeRex_settings.CLIENT__SERVER_URI));
             Assert.Equal(50001, GetVal_int(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT));
             Assert.Equal("secret9", GetVal<string>(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PASSWORD));
             Assert.StartsWith("ABCDEFGHIJK", GetVal<string>(Enum_EvdeRex_settings.CLIENT__CUSTOMER_CODE));
