@@ -167,10 +167,10 @@ namespace EvdeRex.Tests
             wizard.Show();
             Next();
             Next();
-            Enum_OS? shown = null;
-            dialogs.On<WarningFormDemo>(f => { shown = f.System; f.Close(); });
+            string shown = null;
+            dialogs.On<WarningFormDemo>(f => { shown = f.Text; f.Close(); });
             Ui.Call(wizard, "button_warningDemo_Click", null, EventArgs.Empty);
-            Assert.Equal(Enum_OS.WIN_8_AND_UP, shown);
+            Assert.Equal("Windows Security", shown);
             WaitSetup();
         }
     }

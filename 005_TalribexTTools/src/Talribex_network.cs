@@ -98,19 +98,11 @@ namespace Talribex.T_Tools
             }
 
             /// <summary>
-            /// Enters a folder of the current one; ".." goes back and "/" to the root.
+            /// Enters a folder of the current one.
             /// </summary>
             public void ChangeDirectory(string folder)
             {
-                if (folder == "/")
-                    currentPath.Clear();
-                else if (folder == "..")
-                {
-                    if (currentPath.Count > 0)
-                        currentPath.RemoveAt(currentPath.Count - 1);
-                }
-                else
-                    currentPath.AddRange(folder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
+                currentPath.AddRange(folder.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries));
             }
 
             /// <summary>

@@ -6,7 +6,6 @@ namespace EvdeRex.ClientApp
     /// <summary>
     /// Typed dataset of the site list (plants.dat is its WriteXml output).
     /// </summary>
-    [Serializable]
     public class ArchiveDataSet : DataSet
     {
         public ArchiveDataSet()
@@ -20,14 +19,6 @@ namespace EvdeRex.ClientApp
             get { return (PlantsDataTable)Tables["Plants"]; }
         }
 
-        public override DataSet Clone()
-        {
-            var clone = new ArchiveDataSet();
-            clone.SchemaSerializationMode = SchemaSerializationMode;
-            return clone;
-        }
-
-        [Serializable]
         public class PlantsDataTable : TypedTableBase<PlantsRow>
         {
             public PlantsDataTable()
@@ -45,16 +36,10 @@ namespace EvdeRex.ClientApp
                 PrimaryKey = new[] { id };
             }
 
-            public DataColumn PlantIDColumn { get { return Columns["PlantID"]; } }
             public DataColumn PhoneNumberColumn { get { return Columns["PhoneNumber"]; } }
             public DataColumn NameColumn { get { return Columns["Name"]; } }
             public DataColumn NoteColumn { get { return Columns["Note"]; } }
             public DataColumn PinColumn { get { return Columns["Pin"]; } }
-
-            public PlantsRow this[int index]
-            {
-                get { return (PlantsRow)Rows[index]; }
-            }
 
             public PlantsRow AddPlantsRow(string phoneNumber, string name, string note, string pin)
             {
@@ -83,12 +68,6 @@ namespace EvdeRex.ClientApp
         public class PlantsRow : DataRow
         {
             internal PlantsRow(DataRowBuilder builder) : base(builder) { }
-
-            public int PlantID
-            {
-                get { return (int)this["PlantID"]; }
-                set { this["PlantID"] = value; }
-            }
 
             public string PhoneNumber
             {

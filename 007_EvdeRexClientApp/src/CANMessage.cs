@@ -53,14 +53,14 @@ namespace EvdeRex.ClientApp
             {
                 address1 = message[(int)Enum_serialMessageComposition.ADDRESS_1];
                 address2 = message[(int)Enum_serialMessageComposition.ADDRESS_2];
-                data = new byte[Math.Min((int)message[(int)Enum_serialMessageComposition.DLC_DATA], 8)];
+                data = new byte[message[(int)Enum_serialMessageComposition.DLC_DATA]];
                 Array.Copy(message, (int)Enum_serialMessageComposition.DATA_1, data, 0, data.Length);
             }
             else
             {
                 address1 = message[(int)Enum_TCPMessageComposition.ADDRESS_1];
                 address2 = message[(int)Enum_TCPMessageComposition.ADDRESS_2];
-                data = new byte[Math.Min((int)message[(int)Enum_TCPMessageComposition.DLC_DATA], 8)];
+                data = new byte[message[(int)Enum_TCPMessageComposition.DLC_DATA]];
                 Array.Copy(message, (int)Enum_TCPMessageComposition.DATA_1, data, 0, data.Length);
             }
         }

@@ -9,11 +9,8 @@ namespace EvdeRex.InstallWizard
     /// </summary>
     class WarningFormDemo : Form
     {
-        internal readonly Enum_OS System;
-
         public WarningFormDemo(Enum_OS os)
         {
-            System = os;
             Text = os == Enum_OS.XP ? "Hardware Installation" : "Windows Security";
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
