@@ -100,15 +100,6 @@ namespace EvdeRex.Tests
             return this;
         }
 
-        /// <summary>
-        /// For the dialogs' own forms, such as the folder browser's.
-        /// </summary>
-        public Dialogs On(string typeName, Action<Form> handler)
-        {
-            handlers[typeName] = handler;
-            return this;
-        }
-
         public void Answer(params string[] more)
         {
             foreach (var a in more) answers.Enqueue(a);

@@ -117,8 +117,8 @@ namespace EvdeRex.Tests
         [Fact]
         public void MaskRoundTripsAndHasNoZeroByte()
         {
-            for (int n = 0; n < 200; n++)
-                Assert.DoesNotContain((byte)0, Core.Security.Security.GenerateRandomArray(8));
+            for (int n = 0; n < 2000; n++)
+                Assert.DoesNotContain((byte)0, Core.Security.Security.GenerateRandomArray(1));
             var data = new byte[] { 1, 2, 3, 0, 255 };
             var mask = Core.Security.Security.GenerateRandomArray(data.Length);
             var buff = (byte[])data.Clone();

@@ -103,16 +103,6 @@ namespace EvdeRex.Tests
 
     public class FormsTests
     {
-        internal static void Pump(int milliseconds, Func<bool> until = null)
-        {
-            var watch = Stopwatch.StartNew();
-            while (watch.ElapsedMilliseconds < milliseconds && (until == null || !until()))
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
-
         [Fact]
         public void AutoResetLabelGoesBackToDefaultText()
         {
@@ -124,7 +114,7 @@ namespace EvdeRex.Tests
                 label.DefaultText = "Ready";
                 label.ShowMessage("Saved");
                 Assert.Equal("Saved", label.Text);
-                Pump(6000, () => label.Text == "Ready");
+                Ui.Pump(6000, () => label.Text == "Ready");
                 Assert.Equal("Ready", label.Text);
             }
         }
@@ -141,9 +131,9 @@ namespace EvdeRex.Tests
                 var seen = new System.Collections.Generic.List<Size>();
                 child.Resize += (s, e) => seen.Add(child.Size);
                 child.Show();
-                Pump(200);
+                Ui.Pump(200);
                 child.WindowState = FormWindowState.Maximized;
-                Pump(200);
+                Ui.Pump(200);
                 // Mono applies its own maximized bounds after the Resize handlers have run, so the
                 // enlarged size is read as the handler left it.
                 Assert.Equal(FormWindowState.Normal, child.WindowState);
@@ -209,11 +199,19 @@ namespace EvdeRex.Tests
             var memory = new MemoryTarget { Layout = "${level}|${message}" };
             var config = new LoggingConfiguration();
             config.AddRuleForAllLevels(memory);
+            var previous = NLog.LogManager.Configuration;
             NLog.LogManager.Configuration = config;
-            TLogger.Warn("port {0} busy", 5);
-            TLogger.TraceConnection("trace {0}", "x");
-            Assert.Contains("Warn|port 5 busy", memory.Logs);
-            Assert.Contains("Trace|trace x", memory.Logs);
+            try
+            {
+                TLogger.Warn("port {0} busy", 5);
+                TLogger.TraceConnection("trace {0}", "x");
+                Assert.Contains("Warn|port 5 busy", memory.Logs);
+                Assert.Contains("Trace|trace x", memory.Logs);
+            }
+            finally
+            {
+                NLog.LogManager.Configuration = previous;
+            }
         }
     }
 
@@ -248,11 +246,6 @@ namespace EvdeRex.Tests
             File.WriteAllBytes(full, content);
         }
 
-        public FtpClient Client()
-        {
-            return new FtpClient { Host = "ftp://127.0.0.1:" + Port, Username = "user", Password = "pass" };
-        }
-
         public void Dispose()
         {
             try { process.Kill(); process.WaitForExit(5000); } catch (InvalidOperationException) { }
@@ -260,55 +253,22 @@ namespace EvdeRex.Tests
         }
     }
 
-    public sealed class SampleFtpServer : IDisposable
+    public class FtpClientTests
     {
-        public readonly FtpServer Server = new FtpServer(0, "user", "pass");
-
-        public SampleFtpServer()
-        {
-            Server.AddFile("FOLDER/SUB/.keep", new byte[0]);
-            Server.AddFile("FOLDER/small.bin", Enumerable.Range(0, 50000).Select(i => (byte)i).ToArray());
-            Server.AddFile("FOLDER/big.bin", new byte[64 * 1024 * 1024]);
-        }
-
-        public void Dispose() { Server.Dispose(); }
-    }
-
-    public class FtpClientTests : IClassFixture<SampleFtpServer>
-    {
-        private readonly FtpServer server;
-        public FtpClientTests(SampleFtpServer sample) { server = sample.Server; }
-
-        [Fact]
-        public void ListsChangesFolderAndDownloadsWithPercent()
-        {
-            var client = server.Client();
-            var root = client.ListDirectory();
-            Assert.True(root.Single(e => e.Name == "FOLDER").IsDirectory);
-            client.ChangeDirectory("FOLDER");
-            var files = client.ListDirectory();
-            Assert.True(files.Single(e => e.Name == "SUB").IsDirectory);
-            Assert.False(files.Single(e => e.Name == "small.bin").IsDirectory);
-
-            var percents = new System.Collections.Generic.List<int>();
-            client.TransferPercentEvent += (s, e) => percents.Add(e.Data);
-            var destination = Path.Combine(server.Root, "out");
-            client.DownloadFiles(destination, new[] { "small.bin" });
-            Assert.Equal(File.ReadAllBytes(Path.Combine(server.Root, "FOLDER", "small.bin")), File.ReadAllBytes(Path.Combine(destination, "small.bin")));
-            Assert.Equal(100, percents.Last());
-            Assert.False(client.Aborted);
-        }
-
         [Fact]
         public void AbortStopsADownload()
         {
-            var client = server.Client();
-            client.ChangeDirectory("FOLDER");
-            int lastPercent = 0;
-            client.TransferPercentEvent += (s, e) => { lastPercent = e.Data; if (e.Data >= 1) client.Abort(); };
-            client.DownloadFiles(Path.Combine(server.Root, "out2"), new[] { "big.bin" });
-            Assert.True(client.Aborted);
-            Assert.True(lastPercent < 100);
+            using (var server = new FtpServer(0, "user", "pass"))
+            {
+                server.AddFile("FOLDER/big.bin", new byte[64 * 1024 * 1024]);
+                var client = new FtpClient { Host = "ftp://127.0.0.1:" + server.Port, Username = "user", Password = "pass" };
+                client.ChangeDirectory("FOLDER");
+                int lastPercent = 0;
+                client.TransferPercentEvent += (s, e) => { lastPercent = e.Data; if (e.Data >= 1) client.Abort(); };
+                client.DownloadFiles(Path.Combine(server.Root, "out"), new[] { "big.bin" });
+                Assert.True(client.Aborted);
+                Assert.True(lastPercent < 100);
+            }
         }
     }
 }

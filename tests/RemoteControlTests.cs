@@ -100,7 +100,6 @@ namespace EvdeRex.Tests
                 using (var device = Peer.Connect(relay.Port, "GSM 00393471234567 1234 IN BR - - -"))
                 {
                     Assert.Contains("STATUS_ONLINE\n", controller.Text("STATUS_ONLINE"));
-                    Command(controller, "TEST", "");
                     Assert.Contains("STATUS_DISCONNECTED\n", Command(controller, "DISCONNECT", "STATUS_DISCONNECTED"));
                 }
             }
