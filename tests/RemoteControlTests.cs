@@ -36,6 +36,10 @@ namespace EvdeRex.Tests
 
         public void Dispose()
         {
+            // A controller that left is handled (its yellow or green label turns red) before the
+            // form goes.
+            var remote = Get<Label>("label_remote");
+            Ui.Pump(3000, () => form.IsDisposed || (remote.BackColor != Color.Yellow && remote.BackColor != Color.Lime));
             Ui.SetField(form, "askSureClosing", false);
             form.Dispose();
             dialogs.Dispose();
@@ -135,7 +139,8 @@ namespace EvdeRex.Tests
                 Assert.Equal("ERROR_WRONG_PARAMETERS\n", Command(controller, "HIDE now", "\n"));
                 Assert.True(form.Visible);
                 controller.Send("SERIAL /dev/ttyUSB3 9600 2 7 2 1 300\n");
-                Ui.Pump(3000, () => GetVal<string>(Enum_EvdeRex_settings.CLIENT__COM__NAME) == "/dev/ttyUSB3");
+                // The monitor's thread saves the seven values in turn: wait for the last one.
+                Ui.Pump(3000, () => GetVal_int(Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT) == 300);
                 Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
                 Assert.Equal("/dev/ttyUSB3", GetVal<string>(Enum_EvdeRex_settings.CLIENT__COM__NAME));
                 Assert.Equal(9600, GetVal_int(Enum_EvdeRex_settings.CLIENT__COM__SPEED));
