@@ -17,7 +17,7 @@ namespace EvdeRex.Tests
     [Collection("registry")]
     public class ClientStartTests
     {
-        [Fact]
+        [UiFact]
         public void UnknownArgumentAndSecondInstanceAreRefused()
         {
             var main = typeof(Client_form).Assembly.GetType("EvdeRex.ClientApp.Program").GetMethod("Main", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
@@ -75,7 +75,7 @@ namespace EvdeRex.Tests
 
         private T Get<T>(string name) { return Ui.Field<T>(form, name); }
 
-        [Fact]
+        [UiFact]
         public void FirstRunWarnsWritesTheSiteListAndShowsOffline()
         {
             File.Delete(siteFile);
@@ -90,7 +90,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void SiteListAddEditPickSaveAndRemove()
         {
             Ui.Call(form, "button_plants_AddElement_Click", null, EventArgs.Empty);
@@ -125,7 +125,7 @@ namespace EvdeRex.Tests
             Assert.Equal(0, Get<BindingSource>("plantsBindingSource").Count);
         }
 
-        [Fact]
+        [UiFact]
         public void ClearAllItemsEmptiesTheList()
         {
             var sites = Get<ArchiveDataSet>("archiveDataSet");
@@ -137,7 +137,7 @@ namespace EvdeRex.Tests
             Assert.Equal(Strings.REMEMBER_TO_SAVE, dialogs.Texts.Last());
         }
 
-        [Fact]
+        [UiFact]
         public void HideShowSpeedCountersAndClosingAsks()
         {
             Get<ToolStripMenuItem>("hideToolStripMenuItem").PerformClick();
@@ -159,7 +159,7 @@ namespace EvdeRex.Tests
             Assert.True(form.Visible);
         }
 
-        [Fact]
+        [UiFact]
         public void ExportDataImportRebindsTheSiteList()
         {
             var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
@@ -175,7 +175,7 @@ namespace EvdeRex.Tests
             Assert.Equal(Strings.REMEMBER_TO_SAVE, dialogs.Texts.Last());
         }
 
-        [Fact]
+        [UiFact]
         public void AboutAndRemoteLabelOpenTheirDialogs()
         {
             string aboutTitle = null;
@@ -228,7 +228,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void ImportMergesByNumberOrReplacesAfterTwoConfirmations()
         {
             var file = Temp(".xml", Book);
@@ -253,7 +253,7 @@ namespace EvdeRex.Tests
             Assert.Equal(Strings.ERROR_CANT_IMPORT, bad.Item2);
         }
 
-        [Fact]
+        [UiFact]
         public void ExportCopiesTheSiteFileAndAsksBeforeOverwriting()
         {
             var original = Temp(".dat", "first");
@@ -290,7 +290,7 @@ namespace EvdeRex.Tests
             Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
         }
 
-        [Fact]
+        [UiFact]
         public void ClientOptionsLoadSaveAndReadBack()
         {
             using (var dialogs = new Dialogs("No"))
@@ -321,7 +321,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void ServerOptionsValidateTheCodeAndPasswordThenSurviveARestart()
         {
             using (var dialogs = new Dialogs("No"))
@@ -365,7 +365,7 @@ namespace EvdeRex.Tests
             Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
         }
 
-        [Fact]
+        [UiFact]
         public void PasswordMenuChecksEachRuleThenSaves()
         {
             Save(Enum_EvdeRex_settings.CLIENT__TCP_MONITOR_PASSWORD, "old1");
@@ -388,7 +388,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void SmsConfiguratorChecksTheNumberAndShowsTheCode()
         {
             Save(Enum_EvdeRex_settings.CLIENT__SERVER_URI, "relay.test");

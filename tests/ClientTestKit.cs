@@ -4,10 +4,58 @@ using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
+using Xunit;
+using Xunit.Abstractions;
+using Xunit.Sdk;
 
 namespace EvdeRex.Tests
 {
+    /// <summary>
+    /// A test that makes windows: its class is built, run and disposed on a thread of its own that
+    /// ends with it, as the program makes its form on Main's thread. No pool thread, where the
+    /// splash runs its loop, then owns a test's windows or a WinForms synchronization context.
+    /// </summary>
+    [XunitTestCaseDiscoverer("EvdeRex.Tests.UiFactDiscoverer", "EvdeRex.Tests")]
+    public sealed class UiFactAttribute : FactAttribute { }
+
+    public sealed class UiFactDiscoverer : FactDiscoverer
+    {
+        public UiFactDiscoverer(IMessageSink sink) : base(sink) { }
+
+        protected override IXunitTestCase CreateTestCase(ITestFrameworkDiscoveryOptions options, ITestMethod method, IAttributeInfo attribute)
+        {
+            return new UiTestCase(DiagnosticMessageSink, options.MethodDisplayOrDefault(), options.MethodDisplayOptionsOrDefault(), method);
+        }
+    }
+
+    public sealed class UiTestCase : XunitTestCase
+    {
+        [Obsolete("Called by the de-serializer")]
+        public UiTestCase() { }
+
+        public UiTestCase(IMessageSink sink, TestMethodDisplay display, TestMethodDisplayOptions options, ITestMethod method)
+            : base(sink, display, options, method) { }
+
+        public override Task<RunSummary> RunAsync(IMessageSink sink, IMessageBus bus, object[] arguments, ExceptionAggregator aggregator, CancellationTokenSource cancellation)
+        {
+            // Continuations go back to the runner's threads, never inline on this one.
+            var result = new TaskCompletionSource<RunSummary>(TaskCreationOptions.RunContinuationsAsynchronously);
+            var thread = new Thread(() =>
+            {
+                // Mono's WindowsFormsSynchronizationContext posts through one control, made on the
+                // first thread that touches the class, which ends with its test: none is installed.
+                WindowsFormsSynchronizationContext.AutoInstall = false;
+                try { result.SetResult(base.RunAsync(sink, bus, arguments, aggregator, cancellation).GetAwaiter().GetResult()); }
+                catch (Exception e) { result.SetException(e); }
+            });
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            return result.Task;
+        }
+    }
+
     /// <summary>
     /// Reaches the designer fields and handlers of the forms, and runs their message loop.
     /// </summary>

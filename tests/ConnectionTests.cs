@@ -352,7 +352,7 @@ namespace EvdeRex.Tests
             Ui.Call(Get<object>("connection_serialPort"), "serial_TCP_DataReceived", null, null);
         }
 
-        [Fact]
+        [UiFact]
         public void BridgedCallGoesOnlineBridgesBytesAndEndsWhenTheDeviceLeaves()
         {
             Start(Enum_InterfaceMode.RS232);
@@ -383,7 +383,7 @@ namespace EvdeRex.Tests
             Assert.False(Ui.Field<System.IO.Ports.SerialPort>(Get<object>("connection_serialPort"), "serial_TCP").IsOpen);
         }
 
-        [Fact]
+        [UiFact]
         public void CanModeTranslatesFramesAndDisconnectGoesOffline()
         {
             Start(Enum_InterfaceMode.CAN);
@@ -408,7 +408,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void AnswerModeWaitsUntilADeviceCallsThisClient()
         {
             Start(Enum_InterfaceMode.RS232);
@@ -423,7 +423,7 @@ namespace EvdeRex.Tests
             WaitStatus("Offline");
         }
 
-        [Fact]
+        [UiFact]
         public void ServerTestShowsTheServerAnswerAndAnUnreachableServerGoesBackOffline()
         {
             Start(Enum_InterfaceMode.RS232);
@@ -439,7 +439,7 @@ namespace EvdeRex.Tests
             WaitStatus("Offline");
         }
 
-        [Fact]
+        [UiFact]
         public void AttemptsSendRecallTwiceThenClose()
         {
             var server = new TcpListener(IPAddress.Loopback, 0);

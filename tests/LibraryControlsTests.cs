@@ -20,7 +20,7 @@ namespace EvdeRex.Tests
 {
     public class TextBoxTests
     {
-        [Fact]
+        [UiFact]
         public void RulesColourInvalidTextAndRestrictedReversesThem()
         {
             using (var form = new Form())
@@ -48,7 +48,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void PasswordBoxShowsTextOnlyWhileInvalid()
         {
             using (var form = new Form())
@@ -64,7 +64,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void ContainerValidationSearchesNestedContainers()
         {
             using (var form = new Form())
@@ -103,7 +103,7 @@ namespace EvdeRex.Tests
 
     public class FormsTests
     {
-        [Fact]
+        [UiFact]
         public void AutoResetLabelGoesBackToDefaultText()
         {
             using (var form = new Form())
@@ -119,7 +119,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void MdiChildEnlargesToTheParentLessItsMenu()
         {
             using (var parent = new Form { IsMdiContainer = true, Size = new Size(800, 600) })

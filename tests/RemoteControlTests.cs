@@ -68,7 +68,7 @@ namespace EvdeRex.Tests
             return controller.Text(expected);
         }
 
-        [Fact]
+        [UiFact]
         public void ControllerIsLockedOutUntilThePasswordAndFreesTheFormWhenLeaving()
         {
             using (var controller = Controller(false))
@@ -90,7 +90,7 @@ namespace EvdeRex.Tests
             Assert.True(Get<GroupBox>("groupBox_connection").Enabled);
         }
 
-        [Fact]
+        [UiFact]
         public void ConnectDialsAndReportsEachStatus()
         {
             using (var controller = Controller())
@@ -109,7 +109,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void AnswerAndTestActOnlyWhileOffline()
         {
             using (var controller = Controller())
@@ -130,7 +130,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void SerialHideShowAndClose()
         {
             using (var controller = Controller())
@@ -174,7 +174,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void APortAlreadyTakenShowsTheSocketError()
         {
             using (var second = new Client_form(false, false, port, IPAddress.Loopback))

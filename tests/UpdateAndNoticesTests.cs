@@ -73,7 +73,7 @@ namespace EvdeRex.Tests
 
         public void Dispose() { site.Dispose(); }
 
-        [Fact]
+        [UiFact]
         public void NoticesFollowTheLanguageAndTheDisclaimerTheServerName()
         {
             Program.globalCultureInfo = new CultureInfo("it-IT");
@@ -106,7 +106,7 @@ namespace EvdeRex.Tests
             }
         }
 
-        [Fact]
+        [UiFact]
         public void FormShowsTheNoticesAndTheDisclaimerOnAFailedConnection()
         {
             Program.globalCultureInfo = new CultureInfo("en-US");

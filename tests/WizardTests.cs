@@ -63,7 +63,7 @@ namespace EvdeRex.Tests
             return setup.StartInfo;
         }
 
-        [Fact]
+        [UiFact]
         public void ChecksFindNothingSoBothSetupsRunThenTheEndCloses()
         {
             wizard = new Form_Wizard();
@@ -100,7 +100,7 @@ namespace EvdeRex.Tests
             Assert.Empty(dialogs.Texts);
         }
 
-        [Fact]
+        [UiFact]
         public void PresentPartsAreSkipped()
         {
             WithFramework();
@@ -134,7 +134,7 @@ namespace EvdeRex.Tests
             Assert.Equal(WizardStrings.CLOSE_LABEL, Get<Button>("butt_cancel").Text);
         }
 
-        [Fact]
+        [UiFact]
         public void CancelAsksAndWhileASetupRunsCanStopIt()
         {
             wizard = new Form_Wizard();
@@ -160,7 +160,7 @@ namespace EvdeRex.Tests
             Assert.False(wizard.Visible);
         }
 
-        [Fact]
+        [UiFact]
         public void WarningDemoShowsTheDetectedSystem()
         {
             wizard = new Form_Wizard();
