@@ -79,7 +79,10 @@ namespace EvdeRex.Tests
         public void FirstRunWarnsWritesTheSiteListAndShowsOffline()
         {
             File.Delete(siteFile);
-            using (var first = new Client_form(false, false, -1, IPAddress.Loopback))
+            Client_form first;
+            using (new OtherLoopsHeld())
+                first = new Client_form(false, false, -1, IPAddress.Loopback);
+            using (first)
             {
                 Ui.Pump(300);
                 Assert.Equal(Strings.WARN_NOXMLFOUND, dialogs.Texts.First());

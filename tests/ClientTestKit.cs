@@ -124,6 +124,38 @@ namespace EvdeRex.Tests
     }
 
     /// <summary>
+    /// While it lives, the message loops of other threads (the splash's) stop at their next
+    /// message, so a message box that a form's constructor opens is pumped by this thread alone:
+    /// Mono's X11 driver handles a window's expose on whichever loop reads it, and two loops race.
+    /// </summary>
+    sealed class OtherLoopsHeld : IMessageFilter, IDisposable
+    {
+        private readonly Thread owner = Thread.CurrentThread;
+        private readonly ManualResetEvent released = new ManualResetEvent(false);
+
+        public OtherLoopsHeld()
+        {
+            Application.AddMessageFilter(this);
+        }
+
+        public bool PreFilterMessage(ref Message m)
+        {
+            // Mono runs the filters under a lock that this thread's loop takes too: the other
+            // loop waits in a call of its own, outside that lock.
+            var control = Control.FromHandle(m.HWnd);
+            if (Thread.CurrentThread != owner && control != null)
+                control.BeginInvoke(new Action(() => released.WaitOne()));
+            return false;
+        }
+
+        public void Dispose()
+        {
+            Application.RemoveMessageFilter(this);
+            released.Set();
+        }
+    }
+
+    /// <summary>
     /// Answers the message boxes that open on this thread while it lives: each one is clicked on the
     /// next queued button text (the first button when the queue is empty) and its text is kept.
     /// Forms of other types can be handled by a callback.

@@ -177,7 +177,10 @@ namespace EvdeRex.Tests
         [UiFact]
         public void APortAlreadyTakenShowsTheSocketError()
         {
-            using (var second = new Client_form(false, false, port, IPAddress.Loopback))
+            Client_form second;
+            using (new OtherLoopsHeld())
+                second = new Client_form(false, false, port, IPAddress.Loopback);
+            using (second)
             {
                 Ui.Pump(500);
                 Assert.Contains(dialogs.Texts, t => t.Contains("in use"));
