@@ -73,6 +73,17 @@ namespace EvdeRex.Tests
 
         public void Dispose() { site.Dispose(); }
 
+        /// <summary>
+        /// Set once the notices' current download has been handled (this handler runs after the
+        /// notices' own), so none of it is on its way when the notices are disposed.
+        /// </summary>
+        private static ManualResetEventSlim Handled(DisclaimerAndNotice notices)
+        {
+            var handled = new ManualResetEventSlim();
+            Ui.Field<System.ComponentModel.BackgroundWorker>(notices, "worker").RunWorkerCompleted += (s, e) => handled.Set();
+            return handled;
+        }
+
         [UiFact]
         public void NoticesFollowTheLanguageAndTheDisclaimerTheServerName()
         {
@@ -82,7 +93,8 @@ namespace EvdeRex.Tests
                 bool present = false;
                 notices.MessagePresenceEvent += (s, e) => present = true;
                 notices.InitMessages();
-                Ui.Pump(5000, () => present);
+                var handled = Handled(notices);
+                Ui.Pump(5000, () => present && handled.IsSet);
                 Assert.Equal(new[] { "Avviso", "Uno" }, notices.Messages.Single());
             }
             Program.globalCultureInfo = new CultureInfo("en-US");
@@ -100,7 +112,8 @@ namespace EvdeRex.Tests
                 notices.CheckForDisclaimer("127.0.0.1");
                 Ui.Pump(5000, () => { lock (disclaimers) return disclaimers.Count == 1; });
                 notices.CheckForDisclaimer("relay.other");
-                Ui.Pump(5000, () => { lock (disclaimers) return disclaimers.Count == 2; });
+                var handled = Handled(notices);
+                Ui.Pump(5000, () => { lock (disclaimers) return disclaimers.Count == 2 && handled.IsSet; });
                 Assert.Equal(new[] { "Service", "Server down" }, disclaimers[0]);
                 Assert.Equal(new[] { Strings.LABEL_ERROR, Strings.WARN_WRONG_SERVER_NAME }, disclaimers[1]);
             }
