@@ -79,6 +79,7 @@ namespace EvdeRex.Tests
         public void FirstRunWarnsWritesTheSiteListAndShowsOffline()
         {
             File.Delete(siteFile);
+            // The first-run warning opens while the splash is up: the splash waits meanwhile.
             Client_form first;
             using (new OtherLoopsHeld())
                 first = new Client_form(false, false, -1, IPAddress.Loopback);

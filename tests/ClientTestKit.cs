@@ -125,13 +125,15 @@ namespace EvdeRex.Tests
 
     /// <summary>
     /// While it lives, the message loops of other threads (the splash's) stop at their next
-    /// message, so a message box that a form's constructor opens is pumped by this thread alone:
-    /// Mono's X11 driver handles a window's expose on whichever loop reads it, and two loops race.
+    /// message; when it ends they go on, and their forms are gone before it returns. So this thread
+    /// never pumps while the splash does: Mono's X11 driver handles a window's exposes and timers
+    /// on whichever loop reads them, and two loops at once race.
     /// </summary>
     sealed class OtherLoopsHeld : IMessageFilter, IDisposable
     {
         private readonly Thread owner = Thread.CurrentThread;
         private readonly ManualResetEvent released = new ManualResetEvent(false);
+        private readonly List<Form> held = new List<Form>();
 
         public OtherLoopsHeld()
         {
@@ -144,7 +146,12 @@ namespace EvdeRex.Tests
             // loop waits in a call of its own, outside that lock.
             var control = Control.FromHandle(m.HWnd);
             if (Thread.CurrentThread != owner && control != null)
+            {
+                var form = control.FindForm();
+                if (form != null)
+                    lock (held) held.Add(form);
                 control.BeginInvoke(new Action(() => released.WaitOne()));
+            }
             return false;
         }
 
@@ -152,6 +159,7 @@ namespace EvdeRex.Tests
         {
             Application.RemoveMessageFilter(this);
             released.Set();
+            SpinWait.SpinUntil(() => { lock (held) return held.All(f => f.IsDisposed); }, 10000);
         }
     }
 

@@ -177,10 +177,7 @@ namespace EvdeRex.Tests
         [UiFact]
         public void APortAlreadyTakenShowsTheSocketError()
         {
-            Client_form second;
-            using (new OtherLoopsHeld())
-                second = new Client_form(false, false, port, IPAddress.Loopback);
-            using (second)
+            using (var second = new Client_form(false, false, port, IPAddress.Loopback))
             {
                 Ui.Pump(500);
                 Assert.Contains(dialogs.Texts, t => t.Contains("in use"));
