@@ -139,8 +139,10 @@ namespace EvdeRex.Tests
                 Assert.Equal("ERROR_WRONG_PARAMETERS\n", Command(controller, "HIDE now", "\n"));
                 Assert.True(form.Visible);
                 controller.Send("SERIAL /dev/ttyUSB3 9600 2 7 2 1 300\n");
-                // The monitor's thread saves the seven values in turn: wait for the last one.
-                Ui.Pump(3000, () => GetVal_int(Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT) == 300);
+                // The monitor's thread saves the seven values in turn, each in memory and then in
+                // the registry that Init reads back: wait for the last one there.
+                var settings = string.Join("\\", EvdeRex.Core.Constants.c_REGISTRYLOCATION);
+                Ui.Pump(3000, () => "300".Equals(Microsoft.Win32.Registry.LocalMachine.OpenSubKey(settings)?.GetValue(Enum_EvdeRex_settings.CLIENT__COM__WRITETIMEOUT.ToString())));
                 Init(Enum_EvdeRex_settingsInitMode.PC_CLIENT);
                 Assert.Equal("/dev/ttyUSB3", GetVal<string>(Enum_EvdeRex_settings.CLIENT__COM__NAME));
                 Assert.Equal(9600, GetVal_int(Enum_EvdeRex_settings.CLIENT__COM__SPEED));
