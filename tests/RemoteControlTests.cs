@@ -179,12 +179,18 @@ namespace EvdeRex.Tests
         [UiFact]
         public void APortAlreadyTakenShowsTheSocketError()
         {
-            using (var second = new Client_form(false, false, port, IPAddress.Loopback))
+            var taken = new TcpListener(IPAddress.Loopback, 0);
+            taken.Start();
+            try
             {
-                Ui.Pump(500);
-                Assert.Contains(dialogs.Texts, t => t.Contains("in use"));
-                Ui.SetField(second, "askSureClosing", false);
+                using (var second = new Client_form(false, false, ((IPEndPoint)taken.LocalEndpoint).Port, IPAddress.Loopback))
+                {
+                    Ui.Pump(500);
+                    Assert.Contains(dialogs.Texts, t => t.Contains("in use"));
+                    Ui.SetField(second, "askSureClosing", false);
+                }
             }
+            finally { taken.Stop(); }
         }
     }
 }
