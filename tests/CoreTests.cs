@@ -101,7 +101,9 @@ namespace EvdeRex.Tests
         public void ServerOnlyReadsWhileManagerAndMonitorWriteDefaults()
         {
             ClearRegistry();
-            Assert.StartsWith("Settings error on registry", Assert.Throws<Exception>(() => Init(Enum_EvdeRex_settingsInitMode.SERVER)).Message);
+            // With no key yet, the server's values load as null (0 as a number), not as defaults.
+            Init(Enum_EvdeRex_settingsInitMode.SERVER);
+            Assert.Equal(0, GetVal_int(Enum_EvdeRex_settings.SERVER_SETTINGS__CLIENT_PORT));
             Init(Enum_EvdeRex_settingsInitMode.MANAGER);
             Assert.Equal("localhost", GetVal<string>(Enum_EvdeRex_settings.SERVER_SETTINGS__URI));
             Assert.True(GetVal_bool(Enum_EvdeRex_settings.SERVER_SETTINGS__USE_CONNECTION_DEATH_TIMER));

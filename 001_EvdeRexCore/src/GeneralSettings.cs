@@ -421,17 +421,20 @@ namespace EvdeRex.Core
             // from root
             Microsoft.Win32.RegistryKey subRey = Registry.LocalMachine;
 
-            // find or create recursively
+            // find or create recursively; each parent key is closed once its child is open
             foreach (String s in usingRegistry)
             {
+                Microsoft.Win32.RegistryKey parent = subRey;
                 if (writePermission == Enum_EvdeRex_registerAccessMode.WRITE)
                 {
                     subRey = subRey.CreateSubKey(s);
                 }
                 else
                 {
-                    subRey = subRey.OpenSubKey(s);
+                    // A missing key (first run) leaves null, so its values read as null.
+                    subRey = subRey?.OpenSubKey(s);
                 }
+                parent?.Close();
             }
             // A default is stored only in WRITE mode. An existing value is kept and rewritten
             // unchanged.
@@ -439,12 +442,15 @@ namespace EvdeRex.Core
             {
                 Object v = subRey.GetValue(keyName, defaultValue);
                 subRey.SetValue(keyName, v);
+                subRey.Close();
                 return v;
             }
             else
             {
                 // Returns null when the value name is absent.
-                return subRey.GetValue(keyName);
+                Object v = subRey?.GetValue(keyName);
+                subRey?.Close();
+                return v;
             }
         }
         // write value to local registry key (if it doesn't exist, make it!!)
@@ -457,10 +463,13 @@ namespace EvdeRex.Core
             {
                 // CreateSubKey opens existing keys and creates missing ones, so this always
                 // reaches the full path.
+                Microsoft.Win32.RegistryKey parent = subRey;
                 subRey = subRey.CreateSubKey(s);
+                parent.Close();
             }
             // Always stored as a string value, whatever the original type.
             subRey.SetValue(keyName, value);
+            subRey.Close();
         }
 
         #endregion /////////////////////////////////////////////////////////////////

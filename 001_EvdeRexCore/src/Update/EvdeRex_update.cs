@@ -25,11 +25,15 @@ namespace EvdeRex.Core.Update
             RegistryKey rk = Registry.LocalMachine;
             try
             {
+                // Each parent key is closed once its child is open, and the last one once read.
                 foreach (string s in Constants.c_REGISTRYLOCATION)
-                    rk = rk.OpenSubKey(s);
-                rk = rk.OpenSubKey(code);
+                    using (RegistryKey parent = rk)
+                        rk = rk.OpenSubKey(s);
+                using (RegistryKey parent = rk)
+                    rk = rk.OpenSubKey(code);
                 if (rk != null)
-                    retVal = (string)rk.GetValue(INSTALL_PATH_REGISTRY_KEY_NAME);
+                    using (rk)
+                        retVal = (string)rk.GetValue(INSTALL_PATH_REGISTRY_KEY_NAME);
             }
             catch
             {
@@ -51,11 +55,15 @@ namespace EvdeRex.Core.Update
             RegistryKey rk = Registry.LocalMachine;
             try
             {
+                // Each parent key is closed once its child is open, and the last one once read.
                 foreach (string s in Constants.c_REGISTRYLOCATION)
-                    rk = rk.OpenSubKey(s);
-                rk = rk.OpenSubKey(code);
+                    using (RegistryKey parent = rk)
+                        rk = rk.OpenSubKey(s);
+                using (RegistryKey parent = rk)
+                    rk = rk.OpenSubKey(code);
                 if (rk != null)
-                    retVal = (string)rk.GetValue(APP_NAME_REGISTRY_KEY_NAME);
+                    using (rk)
+                        retVal = (string)rk.GetValue(APP_NAME_REGISTRY_KEY_NAME);
             }
             catch
             {

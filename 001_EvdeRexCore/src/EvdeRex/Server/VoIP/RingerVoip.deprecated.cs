@@ -37,16 +37,19 @@ namespace EvdeRex.Server.VoIP
         /// <param name="number"></param>
         private void AddTimer(String number)
         {
-            // just one timer per number...
-            if (!timers.ContainsKey(number))
+            // just one timer per number... Elapsed removes timers from a pool thread, hence the lock.
+            lock (timers)
             {
-                // 30-second countdown. Timers repeat by default, but the Elapsed handler removes
-                // the timer after its first run.
-                timers.Add(number, new System.Timers.Timer(30 * 1000));
-                // Elapsed runs on a thread-pool thread. The captured number identifies which call
-                // to close.
-                timers[number].Elapsed += (_, __) => RingerVoip_Elapsed(number);
-                timers[number].Start();
+                if (!timers.ContainsKey(number))
+                {
+                    // 30-second countdown. Timers repeat by default, but the Elapsed handler removes
+                    // the timer after its first run.
+                    timers.Add(number, new System.Timers.Timer(30 * 1000));
+                    // Elapsed runs on a thread-pool thread. The captured number identifies which call
+                    // to close.
+                    timers[number].Elapsed += (_, __) => RingerVoip_Elapsed(number);
+                    timers[number].Start();
+                }
             }
         }
 
@@ -71,14 +74,17 @@ namespace EvdeRex.Server.VoIP
         /// <param name="number"></param>
         private void RemoveTimer(String number)
         {
-            if (timers.ContainsKey(number))
+            lock (timers)
             {
-                // The timer is stopped and disposed before it leaves the dictionary, so it cannot
-                // fire again for a number that is no longer tracked.
-                timers[number].Stop();
-                timers[number].Dispose();
-                timers[number] = null;
-                timers.Remove(number);
+                if (timers.ContainsKey(number))
+                {
+                    // The timer is stopped and disposed before it leaves the dictionary, so it cannot
+                    // fire again for a number that is no longer tracked.
+                    timers[number].Stop();
+                    timers[number].Dispose();
+                    timers[number] = null;
+                    timers.Remove(number);
+                }
             }
         }
 
@@ -321,8 +327,16 @@ namespace EvdeRex.Server.VoIP
         {
             if (!isDisposed)
             {
-                // Shuts down the shared CCallManager instance, which affects every user of it.
-                // This runs only once.
+                // Detaches from the static dispatcher and manager events and stops the pending
+                // timers, then shuts down the shared CCallManager instance, which affects every
+                // user of it. This runs only once.
+                EventDispatcher.ringerEvent -= EventDispatcher_ringerEvent;
+                pjsipRegistrar.Instance.AccountStateChanged -= Instance_AccountStateChanged;
+                CallManager.CallStateRefresh -= CallManager_CallStateRefresh;
+                CallManager.IncomingCallNotification -= CallManager_IncomingCallNotification;
+                lock (timers)
+                    foreach (var number in timers.Keys.ToList())
+                        RemoveTimer(number);
                 CallManager.Shutdown();
                 isDisposed = true;
                 GC.SuppressFinalize(this);
