@@ -61,6 +61,9 @@ namespace EvdeRex.Tests
                 box.Text = "abcd";
                 Assert.True(box.IsValid);
                 Assert.True(box.UseSystemPasswordChar);
+                box.Enabled = false;
+                box.Text = "abcdef";
+                Assert.Equal(box.DisabledForeColor, box.ForeColor);
             }
         }
 
@@ -72,11 +75,18 @@ namespace EvdeRex.Tests
                 var inner = new UserControl();
                 var box = new TextBoxWithRules { ValidSet = "^x$" };
                 inner.Controls.Add(box);
+                var group = new GroupBox();
+                var grouped = new TextBoxWithRules { ValidSet = "^x$", Text = "x" };
+                group.Controls.Add(grouped);
                 form.Controls.Add(new Panel());
                 form.Controls.Add(inner);
+                form.Controls.Add(group);
                 box.Text = "x";
                 Assert.True(Utility.CheckControlsValidation(form));
                 box.Text = "y";
+                Assert.False(Utility.CheckControlsValidation(form));
+                box.Text = "x";
+                grouped.Text = "y";
                 Assert.False(Utility.CheckControlsValidation(form));
             }
         }
@@ -116,6 +126,13 @@ namespace EvdeRex.Tests
                 Assert.Equal("Saved", label.Text);
                 Ui.Pump(6000, () => label.Text == "Ready");
                 Assert.Equal("Ready", label.Text);
+
+                // Disposed before its reset: the pending reset never ticks on it.
+                label.ShowMessage("Again");
+                var reset = Ui.Field<System.Windows.Forms.Timer>(label, "resetTimer");
+                form.Dispose();
+                Ui.Pump(6000, () => !reset.Enabled);
+                Assert.False(reset.Enabled);
             }
         }
 

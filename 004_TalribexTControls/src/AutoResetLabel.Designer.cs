@@ -17,6 +17,9 @@ namespace Talribex.T_Controls
             {
                 components.Dispose();
             }
+            // A pending reset must not tick on the disposed label.
+            if (disposing)
+                resetTimer.Dispose();
             base.Dispose(disposing);
         }
 

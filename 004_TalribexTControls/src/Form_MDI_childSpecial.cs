@@ -24,7 +24,7 @@ namespace Talribex.T_Controls
 
         #region Properties
 
-        [Browsable(true), DefaultValue("false")]
+        [Browsable(true), DefaultValue(false)]
         public bool EnlargeAsMaximizeInMDI
         {
             get { return _enlargeAsMaximizeInMDI; }

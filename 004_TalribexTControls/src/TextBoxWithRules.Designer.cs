@@ -20,6 +20,8 @@ namespace Talribex.T_Controls
             {
                 components.Dispose();
             }
+            if (disposing)
+                ttpDetail.Dispose();
             base.Dispose(disposing);
         }
 

@@ -108,8 +108,9 @@ namespace Talribex.T_Controls
 
         protected override void SayOK()
         {
-            // Forcing invalid first makes the base method always restore the normal colours.
-            _isValid = false;
+            // Forcing invalid first makes the base method always restore the normal colours; a
+            // disabled box keeps its disabled colours.
+            _isValid = !Enabled;
             base.SayOK();
 
             if (!AlwaysHidden)

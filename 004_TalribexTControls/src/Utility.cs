@@ -9,8 +9,8 @@ namespace Talribex.T_Controls
         /// Metodo che ricerca nel container ed in eventuali sotto containers i controlli validabili, e ne restituisce
         /// false in caso di almeno un controllo non valido
         /// </summary>
-        /// <param name="control">ContainerControl da controllare</param>
-        public static bool CheckControlsValidation(System.Windows.Forms.ContainerControl control)
+        /// <param name="control">Controllo contenitore da controllare</param>
+        public static bool CheckControlsValidation(System.Windows.Forms.Control control)
         {
             // Depth first over the direct children. The search stops at the first invalid control.
             // A container with no validable controls, or with no controls at all, counts as valid.
@@ -19,9 +19,8 @@ namespace Talribex.T_Controls
                 var validable = ctl as IValidable;
                 if (validable != null && !validable.IsValid) return false;
 
-                // Recursion enters only children deriving from ContainerControl.
-                var cc = ctl as ContainerControl;
-                if (cc != null && !CheckControlsValidation(cc)) return false;
+                // Recursion enters every child that holds controls, such as a GroupBox or Panel.
+                if (ctl.HasChildren && !CheckControlsValidation(ctl)) return false;
             }
 
             return true;
@@ -88,7 +87,7 @@ namespace Talribex.T_Controls
                         switch (button)
                         {
                             case Enum_button.OK: return "OK";
-                            case Enum_button.CANCEL: return "Löschen";
+                            case Enum_button.CANCEL: return "Abbrechen";
                             case Enum_button.YES: return "Ja";
                             case Enum_button.NO: return "Nein";
                             case Enum_button.ABORT: return "Unterbreche";
