@@ -262,14 +262,14 @@ namespace EvdeRex.InstallWizard {
             // the catch and reports the framework as missing.
             try {
                 // Opens registry tree and Catches sub-keys
-                var registryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP");
+                using var registryKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP");
                 var sub_keys = new List<string>(registryKey.GetSubKeyNames());
 
                 // These subkeys (?) dissapeared from registry when upgrading, so it's not a valid .Net Framework check. The ToList() is to evaluate linq.
                 var subKeysWithoutSubKeys =
                                 (from directory in sub_keys
                                  let singleVersion = Microsoft.Win32.Registry.LocalMachine.OpenSubKey("SOFTWARE\\Microsoft\\NET Framework Setup\\NDP\\" + directory)
-                                 let subVersions = new List<string>(singleVersion.GetSubKeyNames())
+                                 let subVersions = SubKeyNamesThenClose(singleVersion)
                                  where subVersions.Contains("Client") && !subVersions.Contains("Full")
                                  select directory).ToList();
 
@@ -284,7 +284,8 @@ namespace EvdeRex.InstallWizard {
                 // Catches .Net documented CLR versions. Format is "vX.X.X" so we Remove "v" character catching the rest, and wait for minor version checking.
                 double version = Convert.ToDouble(clrVersions[clrVersions.Length - 1].Remove(0, 1), CultureInfo.InvariantCulture);
                 // Twerking to know the service pack number. Unused but... future!. =(
-                var sp = Convert.ToInt32(registryKey.OpenSubKey(clrVersions[clrVersions.Length - 1]).GetValue("SP", 0));
+                using var lastVersion = registryKey.OpenSubKey(clrVersions[clrVersions.Length - 1]);
+                var sp = Convert.ToInt32(lastVersion.GetValue("SP", 0));
 
                 if (version >= 4.0) {
                     // No work to do!
@@ -295,6 +296,10 @@ namespace EvdeRex.InstallWizard {
                 }
             } catch {
                 return false;
+            }
+
+            List<string> SubKeyNamesThenClose(Microsoft.Win32.RegistryKey key) {
+                using (key) return new List<string>(key.GetSubKeyNames());
             }
         }
 
@@ -308,8 +313,8 @@ namespace EvdeRex.InstallWizard {
         /// The name of the Operating System
         /// </returns>
         private string CheckOS() {
-            var os = new ManagementObjectSearcher("select * from win32_operatingsystem");
-            ManagementObjectCollection oses = os.Get();
+            using var os = new ManagementObjectSearcher("select * from win32_operatingsystem");
+            using ManagementObjectCollection oses = os.Get();
             foreach (ManagementObject operationSystem in oses) {
                 var version = new Version(operationSystem.GetPropertyValue("Version").ToString());
 
@@ -425,8 +430,8 @@ namespace EvdeRex.InstallWizard {
         /// True if at least two virtual ports are present.
         /// </returns>
         private bool CheckSerialPorts() {
-            var m = new ManagementObjectSearcher("Select * from Win32_SerialPort");
-            ManagementObjectCollection ports = m.Get();
+            using var m = new ManagementObjectSearcher("Select * from Win32_SerialPort");
+            using ManagementObjectCollection ports = m.Get();
             int port_count = 0;
             var com0com_ports = new List<string>();
             foreach (ManagementObject obj in ports) {

@@ -34,7 +34,7 @@ namespace System.Management
         public ManagementException(string message) : base(message) { }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -47,9 +47,12 @@ namespace System.Management
         {
             return objects.GetEnumerator();
         }
+
+        /// <summary>Nothing native is held here.</summary>
+        public void Dispose() { }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string query;
 
@@ -57,6 +60,9 @@ namespace System.Management
         {
             query = queryString;
         }
+
+        /// <summary>Nothing native is held here.</summary>
+        public void Dispose() { }
 
         public ManagementObjectCollection Get()
         {
