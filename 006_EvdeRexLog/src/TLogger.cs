@@ -22,7 +22,8 @@ namespace EvdeRex.Log
         {
             logger.Debug(str, args);
             Console.ForegroundColor = ConsoleColor.Gray;
-            Console.WriteLine(str, args);
+            // Without arguments the text is written as it is, so braces in it need no escaping.
+            Console.WriteLine(args.Length > 0 ? String.Format(str, args) : str);
         }
 
         public static void Info(string str, params object[] args)
