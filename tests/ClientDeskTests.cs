@@ -79,6 +79,8 @@ namespace EvdeRex.Tests
         public void FirstRunWarnsWritesTheSiteListAndShowsOffline()
         {
             File.Delete(siteFile);
+            // A language with no status texts of its own shows the English ones.
+            Program.globalCultureInfo = new CultureInfo("fr-FR");
             // The first-run warning opens while the splash is up: the splash waits meanwhile.
             Client_form first;
             using (new OtherLoopsHeld())
@@ -91,6 +93,22 @@ namespace EvdeRex.Tests
                 Assert.Equal("Offline", Ui.Field<StepLabel>(first, "steplabel_status").Text);
                 Assert.Equal(Strings.LABEL_CONNECT, Ui.Field<T_Button>(first, "Button_connect").Text);
                 Ui.SetField(first, "askSureClosing", false);
+            }
+        }
+
+        [UiFact]
+        public void DockedClosingWhileLinkedAsksEachTime()
+        {
+            using (var docked = new Client_form(false, false, -1, IPAddress.Loopback, true))
+            {
+                Ui.Pump(300);
+                Ui.SetField(docked, "clientState", Enum_clientState.CONNECTED_OUT);
+                dialogs.Answer("No", "No");
+                docked.Close();
+                docked.Close();
+                Assert.Equal(2, dialogs.Texts.Count(t => t == Strings.QUESTION_CLOSE));
+                Assert.True(docked.Visible);
+                Ui.SetField(docked, "askSureClosing", false);
             }
         }
 
@@ -280,6 +298,17 @@ namespace EvdeRex.Tests
                     Ui.Call(form, "butt_export_Click", null, EventArgs.Empty);
                 }
                 Assert.Equal(Strings.QUESTION_OVERWRITE_FILE, dialogs.Texts.Last());
+                Assert.Equal("first", File.ReadAllText(exported));
+
+                // A site file that is gone is reported, and the dialog stays open.
+                dialogs.Answer("Yes");
+                using (var form = new ExportData_form(Sites(), original + ".gone"))
+                {
+                    Ui.SetField(form, "exportPath", folder);
+                    Ui.Call(form, "butt_export_Click", null, EventArgs.Empty);
+                    Assert.False(form.IsDisposed);
+                }
+                Assert.Contains(Path.GetFileName(original) + ".gone", dialogs.Texts.Last());
                 Assert.Equal("first", File.ReadAllText(exported));
             }
         }

@@ -291,6 +291,33 @@ namespace EvdeRex.Tests
         }
     }
 
+    public class VSerialTests
+    {
+        [Fact]
+        public void ARetryAfterAFailedOpenBuffersOnceLinked()
+        {
+            using (var device = new SerialDevice())
+            using (var port = new VSerial())
+            {
+                var received = new List<byte>();
+                port.DataReceivedFromTCPComEvent += (s, e) => { lock (received) received.AddRange(e.Data); };
+                Assert.False(port.StartWithoutLinkEvent(device.Port + ".gone", 9600, System.IO.Ports.StopBits.One, System.IO.Ports.Handshake.None, System.IO.Ports.Parity.None, 250, 8, true));
+                Assert.True(port.StartWithoutLinkEvent(device.Port, 9600, System.IO.Ports.StopBits.One, System.IO.Ports.Handshake.None, System.IO.Ports.Parity.None, 250, 8, true));
+                port.Link();
+
+                var serial = Ui.Field<System.IO.Ports.SerialPort>(port, "serial_TCP");
+                device.Write(new byte[] { 1, 2, 3 });
+                Ui.Pump(5000, () => serial.BytesToRead == 3);
+                // Mono never raises the port's DataReceived itself: its own raiser is called, on a
+                // thread of its own, as the port would (a read of nothing waits for data).
+                var raise = typeof(System.IO.Ports.SerialPort).GetMethod("OnDataReceived", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new[] { typeof(System.IO.Ports.SerialDataReceivedEventArgs) }, null);
+                new Thread(() => raise.Invoke(serial, new object[] { null })) { IsBackground = true }.Start();
+                Ui.Pump(5000, () => { lock (received) return received.Count == 3; });
+                lock (received) Assert.Equal(new byte[] { 1, 2, 3 }, received);
+            }
+        }
+    }
+
     [Collection("registry")]
     public sealed class ClientConnectionTests : IDisposable
     {

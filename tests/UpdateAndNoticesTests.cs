@@ -90,6 +90,7 @@ namespace EvdeRex.Tests
             Program.globalCultureInfo = new CultureInfo("it-IT");
             using (var notices = new DisclaimerAndNotice())
             {
+                Assert.False(notices.HasMessages);
                 bool present = false;
                 notices.MessagePresenceEvent += (s, e) => present = true;
                 notices.InitMessages();

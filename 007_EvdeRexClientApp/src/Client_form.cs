@@ -119,10 +119,11 @@ namespace EvdeRex.ClientApp
         /// </summary>
         public Client_form(bool prerelease, bool forceUpdate, int remoteport, IPAddress remoteip, bool docked = false)
         {
+            bool done = false;
+            try
             {
-                bool done = false;
                 // The splash runs its own message loop on a pool thread and spins DoEvents until
-                // done becomes true. If setup throws before done is set, the loop never ends.
+                // done becomes true.
                 System.Threading.ThreadPool.QueueUserWorkItem(x =>
                 {
                     using (Splash splash = new Splash())
@@ -178,6 +179,7 @@ namespace EvdeRex.ClientApp
                         STATE_STRINGS = new string[] { "Offline", "In attesa di connessione in ingresso...", "Connessione al server...", "In attesa di connessione in ingresso...", "Negoziazione con il client...", "Client connesso - In attesa del dispositivo remoto...", "Negoziazione con il server in corso...", "ONLINE" };
                         break;
                     case "EN":
+                    default:
                         STATE_STRINGS = new string[] { "Offline", "Waiting for incoming connection...", "Connecting to server...", "Waiting for incoming connection...", "Client negotiation...", "Connected - Waiting remote device...", "Server negotiation...", "ONLINE" };
                         break;
                     case "DE":
@@ -274,8 +276,10 @@ namespace EvdeRex.ClientApp
                 this.Controls.Remove(debug_label_attempt);
                 this.Controls.Remove(debug_label_attempt_no);
                 this.Controls.Remove(debug_label_attempt_time);
-
-                // Releases the splash thread's loop.
+            }
+            finally
+            {
+                // Releases the splash thread's loop, also when setup throws.
                 done = true;
             }
 
@@ -420,6 +424,8 @@ namespace EvdeRex.ClientApp
                         TLogger.Info("Trying connection in");
                         SetState(Enum_clientState.TRYING_CONNECTION_IN);
                     }
+                    else
+                        connection_serialPort.Stop();
                 }
                 else
                 {
@@ -427,11 +433,14 @@ namespace EvdeRex.ClientApp
                     int port;
 
                     // Direct outgoing mode goes to the host and port typed in. An empty host
-                    // silently does nothing, and the serial port opened above stays open.
+                    // silently does nothing but close the serial port opened above.
                     if (mode == Enum_clientMode.OUTCOMING_TCP_DIRECT)
                     {
                         if (String.IsNullOrWhiteSpace(tb_remoteHost.Text))
+                        {
+                            connection_serialPort.Stop();
                             return;
+                        }
                         host = this.tb_remoteHost.Text;
                         port = (int)this.num_remotePort.Value;
                     }
@@ -452,6 +461,8 @@ namespace EvdeRex.ClientApp
                         TLogger.Info("Trying connection out");
                         SetState(Enum_clientState.TRYING_CONNECTION_OUT);
                     }
+                    else
+                        connection_serialPort.Stop();
                 }
             }
             else
@@ -618,8 +629,7 @@ namespace EvdeRex.ClientApp
 
         /// <summary>
         /// Closing by the user or by Windows hides to the tray while a link is active unless
-        /// reallyCloseFlag is set. Other close reasons pass through without calling the base
-        /// handler.
+        /// reallyCloseFlag is set. Other close reasons pass through to the base handler.
         /// </summary>
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
@@ -641,13 +651,18 @@ namespace EvdeRex.ClientApp
                     {
                         e.Cancel = true;
                         // Clears the flag so a later close with the link active still hides
-                        // instead of exiting.
-                        reallyCloseFlag = false;
+                        // instead of exiting; docked, with no tray to hide to, it stays set.
+                        reallyCloseFlag = this.IsDockedMDI;
                         return;
                     }
                     T_tools.Destroy(ref packetCounterTimer);
                     base.OnFormClosing(e);
                 }
+            }
+            else
+            {
+                T_tools.Destroy(ref packetCounterTimer);
+                base.OnFormClosing(e);
             }
         }
 
@@ -701,7 +716,8 @@ namespace EvdeRex.ClientApp
             if (++hiddenMenuClickCounter == 10)
             {
                 hiddenMenuClickCounter = 0;
-                new HiddenPasswordMenu().ShowDialog();
+                using (var menu = new HiddenPasswordMenu())
+                    menu.ShowDialog();
             }
         }
 

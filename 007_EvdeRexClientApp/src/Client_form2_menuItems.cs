@@ -82,12 +82,14 @@ namespace EvdeRex.ClientApp
             {
                 if (T_messageBox.Show(String.Format(Strings.UPDATE_QUESTION_WHEN_UPDATE_PRESENT + ((ver.Item2 == Enum_updateType.PRERELEASE)? " (prerelease)" : ""), ver.Item1), Strings.LABEL_INFORMATION, T_MsgBoxButtons.YesNo, T_MsgBoxIcon.Question) == DialogResult.Yes)
                 {
-                    FolderBrowserDialog fbd = new FolderBrowserDialog() { Description = Strings.UPDATE_FOLDERBROWSER_DESCRIPTION };
-                    // If the folder dialog is cancelled, the update still runs with the updater's
-                    // default destination.
-                    if (fbd.ShowDialog() == DialogResult.OK)
+                    using (FolderBrowserDialog fbd = new FolderBrowserDialog() { Description = Strings.UPDATE_FOLDERBROWSER_DESCRIPTION })
                     {
-                        updater.SetDownloadDestinationFolder = fbd.SelectedPath;
+                        // If the folder dialog is cancelled, the update still runs with the updater's
+                        // default destination.
+                        if (fbd.ShowDialog() == DialogResult.OK)
+                        {
+                            updater.SetDownloadDestinationFolder = fbd.SelectedPath;
+                        }
                     }
                 }
                 else 

@@ -69,9 +69,9 @@ namespace EvdeRex.ClientApp
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
                 SetState(Enum_clientState.WAITING);
+                // On the UI thread, since it reads text boxes.
+                StartHostConnection();
             }));
-            // Runs on the event's own thread, not the UI thread, even though it reads text boxes.
-            StartHostConnection();
         }
         private void tcpConnection_DisconnectedEvent(object sender, EventArgs e)
         {
@@ -90,8 +90,9 @@ namespace EvdeRex.ClientApp
         private void tcpConnection_RedirectEvent(object sender, Talribex.T_Tools.GenericDataArgs<String> e)
         {
             IPAddress ip;
-            // If the address fails to parse, ip stays null and is passed to CallTo as it is.
-            IPAddress.TryParse(e.Data, out ip);
+            // An address parses as is and a host name is resolved; if neither works, ip stays null
+            // and is passed to CallTo as it is.
+            Talribex_network.GetResolvedConnecionIPAddress(e.Data, out ip);
             connection_tcp.CallTo(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), checkReqMode(), this.tb_numToCall.Text, this.tb_remotePassword.Text);
         }
         private void tcpConnection_DisconnectRequestEventEvent(object sender, EventArgs e)

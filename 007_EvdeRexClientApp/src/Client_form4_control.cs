@@ -108,7 +108,7 @@ namespace EvdeRex.ClientApp
                 attemptTimeout = 30;                
             }
             else
-                this.connection_tcp.CloseConnection();
+                this.connection_tcp?.CloseConnection();
         }
         private void EndAttempts() { attemptTimer.Stop(); }
         /// <summary>

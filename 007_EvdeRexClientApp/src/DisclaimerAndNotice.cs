@@ -24,7 +24,7 @@ namespace EvdeRex.ClientApp
 
         internal event EventHandler MessagePresenceEvent;
         
-        public bool HasMessages { get { return _messages.Count > 0; } }
+        public bool HasMessages { get { return _messages != null && _messages.Count > 0; } }
 
         public List<string[]> Messages { get { return _messages; } }
 
@@ -61,6 +61,9 @@ namespace EvdeRex.ClientApp
                     if (File.Exists(tempFileName))
                         File.Delete(tempFileName);
                     client.DownloadFile(DISCLAIMER_URL, tempFileName);
+                    // Past the timeout the download counts as failed: nothing is analysed or raised.
+                    if (((BackgroundWorker)sender).CancellationPending)
+                        return;
                     AnalyzeMessageFileName(tempFileName);
                     e.Result = true;
                 }
@@ -81,6 +84,8 @@ namespace EvdeRex.ClientApp
                     if (File.Exists(tempFileName))
                         File.Delete(tempFileName);
                     client.DownloadFile(DISCLAIMER_URL, tempFileName);
+                    if (((BackgroundWorker)sender).CancellationPending)
+                        return;
                     // DoWork runs on a pool thread, so every event raised from analysis reaches
                     // handlers off the UI thread. Handlers that touch controls must marshal, e.g.
                     // with UIThread.
@@ -91,8 +96,8 @@ namespace EvdeRex.ClientApp
                 {
                     e.Result = false;
                     TLogger.Error(exc.Message);
-                    // invoke "no way" event
-                    if (DisclaimerEvent != null)
+                    // invoke "no way" event, unless the timeout has already declared failure
+                    if (DisclaimerEvent != null && !((BackgroundWorker)sender).CancellationPending)
                     {
                         // Download and XML parse errors alike end here and show the check-internet
                         // warning.
@@ -169,9 +174,9 @@ namespace EvdeRex.ClientApp
             // Reset first, so HasMessages is false when the file has no matching language node.
             _messages = new List<string[]>();
             string langNode;
-            // Unlike the constructor, this needs Program.globalCultureInfo set. A null throws and
-            // the worker reports failure. Any language but Italian or German uses English.
-            switch (Program.globalCultureInfo.TwoLetterISOLanguageName)
+            // Without Program.globalCultureInfo the thread's culture decides. Any language but
+            // Italian or German uses English.
+            switch ((Program.globalCultureInfo ?? Thread.CurrentThread.CurrentUICulture).TwoLetterISOLanguageName)
             {
                 case "it":
                     langNode = "/data/italian";
@@ -252,7 +257,7 @@ namespace EvdeRex.ClientApp
             }
             // if servername is OK
             if (doc.DocumentElement != null)
-                langDisclaimer = doc.DocumentElement.SelectSingleNode(Program.globalCultureInfo.TwoLetterISOLanguageName == "it" ? "/data/italian" : "/data/english");
+                langDisclaimer = doc.DocumentElement.SelectSingleNode((Program.globalCultureInfo ?? Thread.CurrentThread.CurrentUICulture).TwoLetterISOLanguageName == "it" ? "/data/italian" : "/data/english");
             if (langDisclaimer != null)
             {
                 foreach (XmlNode item in langDisclaimer.ChildNodes)

@@ -73,12 +73,13 @@ namespace EvdeRex.ClientApp
 
         private void butt_selectFile_Click(object sender, EventArgs e)
         {
-			var fileDialog = new OpenFileDialog { FileName = importFilename };
+			using (var fileDialog = new OpenFileDialog { FileName = importFilename })
+			{
+				fileDialog.ShowDialog();
 
-			fileDialog.ShowDialog();
-
-			// Cancelling the dialog keeps the previous name, since the dialog starts from it.
-			importFilename = fileDialog.FileName;
+				// Cancelling the dialog keeps the previous name, since the dialog starts from it.
+				importFilename = fileDialog.FileName;
+			}
 
 			this.tb_filePath.Text = importFilename;
         }
@@ -192,11 +193,12 @@ namespace EvdeRex.ClientApp
 
         private void butt_exportFolderSelect_Click(object sender, EventArgs e)
         {
-            var browserDialog = new FolderBrowserDialog { SelectedPath = exportPath };
+            using (var browserDialog = new FolderBrowserDialog { SelectedPath = exportPath })
+            {
+                browserDialog.ShowDialog();
 
-            browserDialog.ShowDialog();
-
-            exportPath = browserDialog.SelectedPath;
+                exportPath = browserDialog.SelectedPath;
+            }
 
             tb_export_folder.Text = exportPath;
         }
@@ -217,8 +219,17 @@ namespace EvdeRex.ClientApp
                 if (saveData)
                 {
                     // Export copies the phonebook file as it is on disk, not this dialog's edited
-                    // dataset.
-                    File.Copy(originalFile, Path.Combine(exportPath, EXPORTED_FILENAME), true);
+                    // dataset. A missing or locked file, or a folder that cannot be written, is
+                    // reported and the dialog stays open.
+                    try
+                    {
+                        File.Copy(originalFile, Path.Combine(exportPath, EXPORTED_FILENAME), true);
+                    }
+                    catch (Exception ex)
+                    {
+                        T_messageBox.Show(ex.Message, Strings.LABEL_ERROR, T_MsgBoxButtons.Back, T_MsgBoxIcon.Error, false);
+                        return;
+                    }
 
                     T_messageBox.Show(Strings.JOB_DONE, false);
 
@@ -233,6 +244,11 @@ namespace EvdeRex.ClientApp
         }
 
         #endregion EXPORT
+
+        private void tb_filePath_DragEnter(object sender, DragEventArgs e)
+        {
+            e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
+        }
 
         private void tb_filePath_DragDrop(object sender, DragEventArgs e)
         {
@@ -349,6 +365,8 @@ namespace EvdeRex.ClientApp
             resources.ApplyResources(this.tb_filePath, "tb_filePath");
             this.tb_filePath.Name = "tb_filePath";
             this.tb_filePath.ReadOnly = true;
+            this.tb_filePath.AllowDrop = true;
+            this.tb_filePath.DragEnter += new DragEventHandler(this.tb_filePath_DragEnter);
             this.tb_filePath.DragDrop += new DragEventHandler(this.tb_filePath_DragDrop);
             // 
             // groupBox1

@@ -66,7 +66,7 @@ namespace EvdeRex.ClientApp
                         case CMD_REMOTE:
                             try
                             {
-                                int.TryParse(args[++i], out portNumber);
+                                portNumber = int.Parse(args[++i]);
                             }
                             catch (Exception)
                             {

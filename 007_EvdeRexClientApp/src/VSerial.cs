@@ -83,12 +83,12 @@ namespace EvdeRex.ClientApp
         }
         internal static List<int> GetDataBits()
         {
-            return new List<int>() {5,6,7,8,9};
+            return new List<int>() {5,6,7,8};
         }
         internal static List<string> GetStopBits()
         {
             return new List<string>() {
-                StopBits.None.ToString(),StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString()
+                StopBits.One.ToString(), StopBits.OnePointFive.ToString(), StopBits.Two.ToString()
             };
         }
         internal static List<string> GetTalribexInterfaceMode()
@@ -132,9 +132,8 @@ namespace EvdeRex.ClientApp
                 // BytesToRead can exceed the chunk array, so it is capped to avoid overrunning it.
                 // With 5000 bytes pending, 4096 are read now and 904 on a later event.
                 byteToRead = Math.Min(serial_TCP.BytesToRead, BUFFER_SIZE);
-                // Read may return fewer bytes than requested, but Write below still uses
-                // byteToRead.
-                if (serial_TCP.Read(SerialBuffer, 0, byteToRead) > 0)
+                // Read may return fewer bytes than requested, so only those it read are written.
+                if ((byteToRead = serial_TCP.Read(SerialBuffer, 0, byteToRead)) > 0)
                 {
                     receivedBuffer.Write(SerialBuffer, byteToRead);
                 }
@@ -201,8 +200,9 @@ namespace EvdeRex.ClientApp
                 // false is returned.
                 serialReadWriteTimer.Interval = SEND_TIMEOUT;
                 serialReadWriteTimer.Start();
-                // Closes any earlier session and detaches both handlers first, so a reopen never
-                // leaves two handlers attached.
+                // Closes any earlier session. Stop detaches the handlers only from an open port,
+                // so they are detached again below: a retry after a failed Open never leaves two
+                // handlers attached.
                 Stop();
                 serial_TCP.PortName = TCPname; serial_TCP.BaudRate = speed; serial_TCP.Parity = parity;
                 serial_TCP.StopBits = stopbit; serial_TCP.Handshake = flowControl; serial_TCP.DataBits = databits;
@@ -215,6 +215,7 @@ namespace EvdeRex.ClientApp
                 // The port starts in discard mode; Link must be called before any data is
                 // buffered.
                 serial_TCP.DataReceived -= serial_TCP_DataReceived;
+                serial_TCP.DataReceived -= serial_TCP_DataReceived_fake;
                 serial_TCP.DataReceived += serial_TCP_DataReceived_fake;
 
                 serial_TCP.Open();

@@ -42,9 +42,9 @@ namespace EvdeRex.ClientApp.Remote
             get { return (Handshake) flowcontrol; }
         }
 
-        public Handshake WriteTimeout
+        public int WriteTimeout
         {
-            get { return (Handshake)writeTimeout; }
+            get { return writeTimeout; }
         }
 
         public SerialConfig(string name, int baudrate)
