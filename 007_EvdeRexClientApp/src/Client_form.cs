@@ -643,6 +643,7 @@ namespace EvdeRex.ClientApp
                 {
                     e.Cancel = true;
                     this.HideMe(true);
+                    return;
                 }
                 else
                 {
@@ -655,15 +656,10 @@ namespace EvdeRex.ClientApp
                         reallyCloseFlag = this.IsDockedMDI;
                         return;
                     }
-                    T_tools.Destroy(ref packetCounterTimer);
-                    base.OnFormClosing(e);
                 }
             }
-            else
-            {
-                T_tools.Destroy(ref packetCounterTimer);
-                base.OnFormClosing(e);
-            }
+            T_tools.Destroy(ref packetCounterTimer);
+            base.OnFormClosing(e);
         }
 
         private void Client_form_FormClosed(object sender, FormClosedEventArgs e)

@@ -257,7 +257,7 @@ namespace EvdeRex.ClientApp
             }
             // if servername is OK
             if (doc.DocumentElement != null)
-                langDisclaimer = doc.DocumentElement.SelectSingleNode((Program.globalCultureInfo ?? Thread.CurrentThread.CurrentUICulture).TwoLetterISOLanguageName == "it" ? "/data/italian" : "/data/english");
+                langDisclaimer = doc.DocumentElement.SelectSingleNode(Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName == "it" ? "/data/italian" : "/data/english");
             if (langDisclaimer != null)
             {
                 foreach (XmlNode item in langDisclaimer.ChildNodes)
