@@ -203,11 +203,11 @@ namespace EvdeRex.Tests
         public void ResolvesAddressesAndNames()
         {
             IPAddress ip;
-            Assert.True(GetResolvedConnecionIPAddress("127.0.0.1", out ip));
+            Assert.True(GetResolvedConnectionIPAddress("127.0.0.1", out ip));
             Assert.Equal(IPAddress.Loopback, ip);
-            Assert.True(GetResolvedConnecionIPAddress("localhost", out ip));
+            Assert.True(GetResolvedConnectionIPAddress("localhost", out ip));
             Assert.True(IPAddress.IsLoopback(ip));
-            Assert.False(GetResolvedConnecionIPAddress("no-such-host.invalid", out ip));
+            Assert.False(GetResolvedConnectionIPAddress("no-such-host.invalid", out ip));
         }
 
         [Fact]

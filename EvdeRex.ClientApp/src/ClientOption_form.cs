@@ -117,7 +117,7 @@ namespace EvdeRex.ClientApp
             IPAddress add;
             // The saved server address is resolved first; if that fails, the first local address
             // stays selected.
-            if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out add))
+            if (Talribex_network.GetResolvedConnectionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out add))
             {
                 foreach (IPAddress a in iphe.AddressList)
                 {
@@ -180,7 +180,7 @@ namespace EvdeRex.ClientApp
             {
                 // With errors, nothing is saved; the dialog closes only if the user accepts
                 // leaving without saving.
-                if (T_tools.WarningMessageAccepted(EvdeRex.ClientApp.International.Strings.ERRROR_THERE_ARE_ERRORS + ":\n" + error + EvdeRex.ClientApp.International.Strings.QUESTION_EXIT_NO_SAVE, EvdeRex.ClientApp.International.Strings.LABEL_WARNING))
+                if (T_tools.WarningMessageAccepted(EvdeRex.ClientApp.International.Strings.ERROR_THERE_ARE_ERRORS + ":\n" + error + EvdeRex.ClientApp.International.Strings.QUESTION_EXIT_NO_SAVE, EvdeRex.ClientApp.International.Strings.LABEL_WARNING))
                 {
                     System.Media.SystemSounds.Exclamation.Play();
                     Close();

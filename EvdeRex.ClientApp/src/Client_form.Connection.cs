@@ -92,7 +92,7 @@ namespace EvdeRex.ClientApp
             IPAddress ip;
             // An address parses as is and a host name is resolved; if neither works, ip stays null
             // and is passed to CallTo as it is.
-            Talribex_network.GetResolvedConnecionIPAddress(e.Data, out ip);
+            Talribex_network.GetResolvedConnectionIPAddress(e.Data, out ip);
             connection_tcp.CallTo(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), checkReqMode(), this.tb_numToCall.Text, this.tb_remotePassword.Text);
         }
         private void tcpConnection_DisconnectRequestEventEvent(object sender, EventArgs e)

@@ -37,7 +37,7 @@ namespace EvdeRex.ClientApp
                     this.Show();
                     this.hideToolStripMenuItem1.Enabled = true;
                     // Brings the restored window to the front.
-                    EvdeRex.Core.Utility.SetForegrWindow(this.Handle.ToInt32());
+                    EvdeRex.Core.Utility.SetForegroundWindow(this.Handle.ToInt32());
                 }
 
                 ShowInTaskbar = !hidden;
@@ -261,7 +261,7 @@ namespace EvdeRex.ClientApp
             }));
         }
 
-        private void remoteControl_ConnectionCommandRequestedEvent(object sender, Talribex.T_Tools.GenericDataArgs<ConncetionRequestsDataArgs> e)
+        private void remoteControl_ConnectionCommandRequestedEvent(object sender, Talribex.T_Tools.GenericDataArgs<ConnectionRequestsDataArgs> e)
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {                

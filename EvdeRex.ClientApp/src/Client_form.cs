@@ -245,7 +245,7 @@ namespace EvdeRex.ClientApp
                     // that arrives in between finds no subscriber.
                     remoteControl.StartListener();
 
-                    remoteControl.ConnectionCommandRequestedEvent += new GenericDataHandler<ConncetionRequestsDataArgs>(remoteControl_ConnectionCommandRequestedEvent);
+                    remoteControl.ConnectionCommandRequestedEvent += new GenericDataHandler<ConnectionRequestsDataArgs>(remoteControl_ConnectionCommandRequestedEvent);
                     remoteControl.AnswerCommandRequestedEvent += new EventHandler(remoteControl_AnswerCommandRequestedEvent);
                     remoteControl.DisconnectionRequestedEvent += new EventHandler(remoteControl_DisconnectionRequestedEvent);
                     remoteControl.TestEvent += new EventHandler(remoteControl_TestEvent);
@@ -481,7 +481,7 @@ namespace EvdeRex.ClientApp
             if (!String.IsNullOrEmpty(tb_numToCall.Text))
             {
                 IPAddress ip = null;
-                if (Talribex_network.GetResolvedConnecionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out ip))
+                if (Talribex_network.GetResolvedConnectionIPAddress(GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__LOCAL_IP), out ip))
                 {
                     TLogger.Info("Starting listener on {0}:{1} from {2}", ip.ToString(), GeneralSettings.GetVal<string>(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), tb_numToCall.Text);
                     connection_tcp.StartListener(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), tb_numToCall.Text);
@@ -504,7 +504,7 @@ namespace EvdeRex.ClientApp
                  (!tb_remotePassword.Visible || tb_remotePassword.IsValid)))
             {
                 IPAddress ip = null;
-                if (Talribex_network.GetResolvedConnecionIPAddress(hostname, out ip))
+                if (Talribex_network.GetResolvedConnectionIPAddress(hostname, out ip))
                 {
                     connection_tcp.CallTo(ip, port, mode, tb_numToCall.Text, tb_remotePassword.Text);
                     return true;

@@ -222,13 +222,13 @@ namespace EvdeRex.ClientApp
                 MessagePresenceEvent.Invoke(this, EventArgs.Empty);
         }
 
-        private void AnalyzeDisclaimerFileName(string tempgilename, string servername)
+        private void AnalyzeDisclaimerFileName(string tempFileName, string servername)
         {
             bool goodNews = false;
             XmlNode langDisclaimer = null;
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(tempgilename);
+            doc.Load(tempFileName);
             if (Program.globalCultureInfo != null)
             {
                 // This worker thread gets the global culture too, so the Strings texts below come

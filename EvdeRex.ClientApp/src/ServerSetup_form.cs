@@ -60,7 +60,7 @@ namespace EvdeRex.ClientApp
 
                 Close();
             }
-            else if (T_tools.WarningMessageAccepted(string.Format(International.Strings.ERRROR_THERE_ARE_ERRORS + ":\n {0}\n" + International.Strings.QUESTION_EXIT_NO_SAVE, errors), International.Strings.LABEL_WARNING))
+            else if (T_tools.WarningMessageAccepted(string.Format(International.Strings.ERROR_THERE_ARE_ERRORS + ":\n {0}\n" + International.Strings.QUESTION_EXIT_NO_SAVE, errors), International.Strings.LABEL_WARNING))
             {
                 SystemSounds.Exclamation.Play();
 

@@ -139,7 +139,7 @@ namespace EvdeRex.Core
         public const string APP_CODE_SERVER = "SERVER_PRES";
 
         // special code
-        public const string c_CLIENT_WANTED_UNKWNOWN_CODE = "000000000000";
+        public const string c_CLIENT_WANTED_UNKNOWN_CODE = "000000000000";
         public const string c_HELLO_CODE = "HELLO";
 
         // call setting

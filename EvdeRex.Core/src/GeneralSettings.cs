@@ -114,10 +114,10 @@ namespace EvdeRex.Core
         }
         #endregion ///////////////////////////////////////////////////////////////////////////
 
-        #region Local paramenters management
+        #region Local parameters management
 
         /// <summary>
-        /// One table slot. It pairs the expected type from TypeConvertion with the raw value, which
+        /// One table slot. It pairs the expected type from TypeConversion with the raw value, which
         /// may still be a registry string.
         /// </summary>
         private class Info_setting
@@ -155,7 +155,7 @@ namespace EvdeRex.Core
             {
                 // Each slot starts as String.Empty. Settings not loaded by the current role
                 // therefore read back as an empty string, not null.
-                Type t = TypeConvertion(i);
+                Type t = TypeConversion(i);
                 SettingsDB.Add(i, new Info_setting(t, String.Empty));
             }
         }
@@ -252,7 +252,7 @@ namespace EvdeRex.Core
         }
 
         // get object type
-        private static Type TypeConvertion(Enum_EvdeRex_settings type)
+        private static Type TypeConversion(Enum_EvdeRex_settings type)
         {
             switch (type)
             {
@@ -401,7 +401,7 @@ namespace EvdeRex.Core
             Object val = Read(writePermission, id.ToString(), defaultValue);
             // Replaces the whole slot rather than setting Value, keeping the type mapping in one
             // place.
-            Info_setting i = new Info_setting(TypeConvertion(id), val);
+            Info_setting i = new Info_setting(TypeConversion(id), val);
             SettingsDB[id] = i;
         }
 
@@ -419,20 +419,20 @@ namespace EvdeRex.Core
         private static Object Read(Enum_EvdeRex_registerAccessMode writePermission, String keyName, Object defaultValue)
         {
             // from root
-            Microsoft.Win32.RegistryKey subRey = Registry.LocalMachine;
+            Microsoft.Win32.RegistryKey subKey = Registry.LocalMachine;
 
             // find or create recursively; each parent key is closed once its child is open
             foreach (String s in usingRegistry)
             {
-                Microsoft.Win32.RegistryKey parent = subRey;
+                Microsoft.Win32.RegistryKey parent = subKey;
                 if (writePermission == Enum_EvdeRex_registerAccessMode.WRITE)
                 {
-                    subRey = subRey.CreateSubKey(s);
+                    subKey = subKey.CreateSubKey(s);
                 }
                 else
                 {
                     // A missing key (first run) leaves null, so its values read as null.
-                    subRey = subRey?.OpenSubKey(s);
+                    subKey = subKey?.OpenSubKey(s);
                 }
                 parent?.Close();
             }
@@ -440,16 +440,16 @@ namespace EvdeRex.Core
             // unchanged.
             if (writePermission == Enum_EvdeRex_registerAccessMode.WRITE && defaultValue != null)
             {
-                Object v = subRey.GetValue(keyName, defaultValue);
-                subRey.SetValue(keyName, v);
-                subRey.Close();
+                Object v = subKey.GetValue(keyName, defaultValue);
+                subKey.SetValue(keyName, v);
+                subKey.Close();
                 return v;
             }
             else
             {
                 // Returns null when the value name is absent.
-                Object v = subRey?.GetValue(keyName);
-                subRey?.Close();
+                Object v = subKey?.GetValue(keyName);
+                subKey?.Close();
                 return v;
             }
         }
@@ -457,19 +457,19 @@ namespace EvdeRex.Core
         private static void Write(String keyName, String value)
         {
             // from root
-            Microsoft.Win32.RegistryKey subRey = Registry.LocalMachine;
+            Microsoft.Win32.RegistryKey subKey = Registry.LocalMachine;
             // set or create recursively
             foreach (String s in usingRegistry)
             {
                 // CreateSubKey opens existing keys and creates missing ones, so this always
                 // reaches the full path.
-                Microsoft.Win32.RegistryKey parent = subRey;
-                subRey = subRey.CreateSubKey(s);
+                Microsoft.Win32.RegistryKey parent = subKey;
+                subKey = subKey.CreateSubKey(s);
                 parent.Close();
             }
             // Always stored as a string value, whatever the original type.
-            subRey.SetValue(keyName, value);
-            subRey.Close();
+            subKey.SetValue(keyName, value);
+            subKey.Close();
         }
 
         #endregion /////////////////////////////////////////////////////////////////

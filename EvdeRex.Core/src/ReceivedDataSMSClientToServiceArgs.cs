@@ -38,19 +38,19 @@ namespace EvdeRex.Core
         {
             //vengono separati i dati del comando
             this._senderSMSClient = sender;
-            List<string> separetedData = new List<string>(data.Split('û'));
+            List<string> separatedData = new List<string>(data.Split('û'));
 
             //se il data è diviso in due la stringa è composta da <comando>û<dati>
-            if (separetedData.Count == 2)
+            if (separatedData.Count == 2)
             {
-                this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separetedData[0]);
-                this._data = separetedData[1].Split('ú');
+                this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separatedData[0]);
+                this._data = separatedData[1].Split('ú');
             }
             else
                 //c'è il comando ma non ci sono parametri
-                if (separetedData.Count == 1)
+                if (separatedData.Count == 1)
                 {
-                    this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separetedData[0]);
+                    this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separatedData[0]);
                     this._data = null;
                 }
                 else

@@ -8,7 +8,7 @@ namespace EvdeRex.Core
         /// <summary>
         /// Returns nonzero when the window was brought to the foreground, zero otherwise.
         /// </summary>
-        public static int SetForegrWindow(int hWnd)
+        public static int SetForegroundWindow(int hWnd)
         {
             return SafeNativeMethods.SetForegroundWindow(hWnd);
         }
@@ -32,9 +32,9 @@ namespace EvdeRex.Core
             public static char CalculateASCIIChecksum(string dataToCalculate)
             {
                 // Each char becomes one byte in Latin-1, so characters outside it count as '?'.
-                var byteToCalulate = Encoding.GetEncoding("ISO-8859-1").GetBytes(dataToCalculate);
+                var bytesToCalculate = Encoding.GetEncoding("ISO-8859-1").GetBytes(dataToCalculate);
                 var total = 0;
-                foreach (var chByte in byteToCalulate)
+                foreach (var chByte in bytesToCalculate)
                 {
                     total += chByte;
                 }

@@ -355,7 +355,7 @@ namespace EvdeRex.InstallWizard {
 
             // Reached only when WMI returns no objects. _checks[2] then keeps its prior value,
             // false on the first pass.
-            return EvdeRex.InstallWizard.Strings.Strings.UNKNOWNW;
+            return EvdeRex.InstallWizard.Strings.Strings.UNKNOWN;
         }
 
         /// <summary>

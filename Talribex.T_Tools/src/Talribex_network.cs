@@ -13,7 +13,7 @@ namespace Talribex.T_Tools
         /// An address text is parsed as it is, a host name is resolved by DNS (IPv4 first).
         /// Returns false when neither gives an address.
         /// </summary>
-        public static bool GetResolvedConnecionIPAddress(string hostOrAddress, out IPAddress address)
+        public static bool GetResolvedConnectionIPAddress(string hostOrAddress, out IPAddress address)
         {
             address = null;
             if (string.IsNullOrWhiteSpace(hostOrAddress))

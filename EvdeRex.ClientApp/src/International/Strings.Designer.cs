@@ -100,9 +100,9 @@ namespace EvdeRex.ClientApp.International {
             }
         }
         
-        internal static string ERRROR_THERE_ARE_ERRORS {
+        internal static string ERROR_THERE_ARE_ERRORS {
             get {
-                return ResourceManager.GetString("ERRROR_THERE_ARE_ERRORS", resourceCulture);
+                return ResourceManager.GetString("ERROR_THERE_ARE_ERRORS", resourceCulture);
             }
         }
         

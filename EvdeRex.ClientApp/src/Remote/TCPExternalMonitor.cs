@@ -20,7 +20,7 @@ namespace EvdeRex.ClientApp.Remote
         public event EventHandler RemoteConnectionRequestedEvent;
         public event EventHandler RemoteConnectionGrantedEvent;
         public event EventHandler RemoteDisconnectedEvent;
-        public event GenericDataHandler<ConncetionRequestsDataArgs> ConnectionCommandRequestedEvent;
+        public event GenericDataHandler<ConnectionRequestsDataArgs> ConnectionCommandRequestedEvent;
         public event EventHandler AnswerCommandRequestedEvent;
         public event EventHandler DisconnectionRequestedEvent;
         public event EventHandler TestEvent;
@@ -170,7 +170,7 @@ namespace EvdeRex.ClientApp.Remote
             {
                 case "CONNECT":
                     if (words.Length != 3) return false;
-                    ConnectionCommandRequestedEvent?.Invoke(this, new GenericDataArgs<ConncetionRequestsDataArgs>(new ConncetionRequestsDataArgs(words[1], words[2])));
+                    ConnectionCommandRequestedEvent?.Invoke(this, new GenericDataArgs<ConnectionRequestsDataArgs>(new ConnectionRequestsDataArgs(words[1], words[2])));
                     return true;
                 case "ANSWER":
                     AnswerCommandRequestedEvent?.Invoke(this, EventArgs.Empty);

@@ -30,7 +30,7 @@ namespace EvdeRex.InstallWizard.Strings
         internal static string PRESENTATION { get { return Get("PRESENTATION"); } }
         internal static string QUESTION { get { return Get("QUESTION"); } }
         internal static string QUESTION_QUIT { get { return Get("QUESTION_QUIT"); } }
-        internal static string UNKNOWNW { get { return Get("UNKNOWNW"); } }
+        internal static string UNKNOWN { get { return Get("UNKNOWN"); } }
         internal static string VM_INSTALL { get { return Get("VM_INSTALL"); } }
         internal static string WAIT_FW_INSTALL { get { return Get("WAIT_FW_INSTALL"); } }
         internal static string WAIT_VM_INSTALL { get { return Get("WAIT_VM_INSTALL"); } }

@@ -1,8 +1,6 @@
-using System.IO.Ports;
-
 namespace EvdeRex.ClientApp.Remote
 {
-    public class ConncetionRequestsDataArgs
+    public class ConnectionRequestsDataArgs
     {
         private readonly string number;
         private readonly string pin;
@@ -17,7 +15,7 @@ namespace EvdeRex.ClientApp.Remote
             get { return pin; }
         }
 
-        public ConncetionRequestsDataArgs(string number, string pin)
+        public ConnectionRequestsDataArgs(string number, string pin)
         {
             this.number = number;
             this.pin = pin;
