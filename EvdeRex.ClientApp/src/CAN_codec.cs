@@ -14,11 +14,6 @@ namespace EvdeRex.ClientApp
         static readonly ReadWriteBuffer serialBuffer = new ReadWriteBuffer(16384);
         static readonly ReadWriteBuffer tcpBuffer = new ReadWriteBuffer(16384);
         readonly object buffer_locker = new object();
-        public CAN_codec()
-        {
-            byte[] check = new byte[10] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10 };
-            int check2 = Markers.CalculateCRC(check, -1);
-        }
         public event GenericDataHandler<byte[]> SerialDataToSendEvent;
         public event GenericDataHandler<byte[]> TCPDataToSendEvent;                 //defines when data, to be sent, was codified
         public void SerialDataReceived(byte[] data)
@@ -38,14 +33,14 @@ namespace EvdeRex.ClientApp
         {
             // A serial frame is always 14 bytes, so nothing is parsed until a whole frame could be
             // present.
-            while (serialBuffer.Count >= 14)
+            while (serialBuffer.Count >= (int)Enum_serialMessageComposition.__ENUM_MAX)
             {
-                if (serialBuffer[0] == 16
-                    && serialBuffer[3] == 64
+                if (serialBuffer[0] == Markers.SERIAL_ADDRESS_MARKER
+                    && serialBuffer[3] == Markers.DLC_MARKER
 					&& serialBuffer[4] <= 8
                     && serialBuffer[5] <= 255)
                 {
-                    CANMessage cm = new CANMessage(serialBuffer.Read(14, false), CANMessage.Enum_messageFromType.SERIAL);
+                    CANMessage cm = new CANMessage(serialBuffer.Read((int)Enum_serialMessageComposition.__ENUM_MAX, false), CANMessage.Enum_messageFromType.SERIAL);
                     TCPDataToSendEvent?.Invoke(this, new GenericDataArgs<byte[]>(cm.GetCANMessageArray_forTCP()));
                 }
                 else
@@ -65,7 +60,7 @@ namespace EvdeRex.ClientApp
                 // Peeking keeps the header in the buffer, so a frame whose remainder has not
                 // arrived yet can be completed on the next receive.
                 byte[] firstPart = tcpBuffer.Read(4, true);   //read without deleting
-                if (firstPart[0] == 64 && firstPart[3] <= 8)
+                if (firstPart[0] == Markers.TCP_ADDRESS_MARKER && firstPart[3] <= 8)
                 {
                     // TCP frame is 3 header bytes, then the data byte count at index 3, then 2
                     // more bytes, e.g. count 8 gives 13 bytes; the count was checked to be at most

@@ -96,16 +96,16 @@ namespace EvdeRex.ClientApp
         /// <summary>
         /// Allows 3 attempts of 30 one-second ticks each.
         /// </summary>
-        private void StartAttempts(){ attemptNo = 1; attemptTimeout = 30; attemptTimer.Start(); }
+        private void StartAttempts(){ attemptNo = 1; attemptTimeout = Constants.c_CLIENT_CALLS_ATTEMPT_DURATION; attemptTimer.Start(); }
         private void NextAttempt()
         {
             // Attempts 2 and 3 send a recall when connected and restart the 30 s count. After the
             // third the connection is closed.
-            if (++attemptNo <= 3)
+            if (++attemptNo <= Constants.c_CLIENT_CALLS_MAX_ATTEMPTS)
             {
                 if (connection_tcp != null && connection_tcp.IsConnected)
-                    connection_tcp.SendData("RECALL\r");
-                attemptTimeout = 30;                
+                    connection_tcp.SendData(Constants.c_CLIENT_WAITING_COMMAND__RE_RING + Constants.c_DATA_SETUP_END_STRING);
+                attemptTimeout = Constants.c_CLIENT_CALLS_ATTEMPT_DURATION;
             }
             else
                 this.connection_tcp?.CloseConnection();

@@ -76,7 +76,7 @@ namespace EvdeRex.ClientApp
         {
             // Kept as a field so the done handler can launch setup and Dispose can destroy it. It
             // is destroyed on every "no" path.
-            this.updater = new EvdeRex_update("CLIENT_PRES", canGetPrerelease, mustForceUpdate);
+            this.updater = new EvdeRex_update(Constants.APP_CODE_CLIENT, canGetPrerelease, mustForceUpdate);
             var ver = updater.CheckUpdatedVersionPresence();
             if (ver.Item2 != Enum_updateType.NO_UPDATE)
             {
@@ -101,7 +101,7 @@ namespace EvdeRex.ClientApp
                 updater.UpdateMessageEvent += new GenericDataHandler<Enum_updateMessage>(updater_UpdateMessageEvent);
                 updater.UpdateStartEvent += new EventHandler(updater_UpdateStartEvent);
                 updater.PercentUpdateEvent += new GenericDataHandler<int>(updater_PercentUpdateEvent);                
-                updater.UpdateApplication("CLIENT_PRES");
+                updater.UpdateApplication(Constants.APP_CODE_CLIENT);
             }
             else 
             {

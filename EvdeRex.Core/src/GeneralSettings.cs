@@ -217,7 +217,7 @@ namespace EvdeRex.Core
                         break;
 
                     case Enum_EvdeRex_settingsInitMode.PC_CLIENT:
-                        LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__SERVER_URI, Enum_EvdeRex_registerAccessMode.WRITE, "relay.example");
+                        LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__SERVER_URI, Enum_EvdeRex_registerAccessMode.WRITE, Constants.SERVER_URL);
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT, Enum_EvdeRex_registerAccessMode.WRITE, 55066);
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PASSWORD, Enum_EvdeRex_registerAccessMode.WRITE, "1234");
 
@@ -231,7 +231,7 @@ namespace EvdeRex.Core
 
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__NAME, Enum_EvdeRex_registerAccessMode.WRITE, "COM1");
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__SPEED, Enum_EvdeRex_registerAccessMode.WRITE, 115200);
-                        LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__STOPBIT, Enum_EvdeRex_registerAccessMode.WRITE, (int)1);
+                        LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__STOPBIT, Enum_EvdeRex_registerAccessMode.WRITE, 1);
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__DATABITS, Enum_EvdeRex_registerAccessMode.WRITE, 8);
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__HANDSHAKE, Enum_EvdeRex_registerAccessMode.WRITE, "None");
                         LoadFromRegistry(Enum_EvdeRex_settings.CLIENT__COM__PARITY, Enum_EvdeRex_registerAccessMode.WRITE, "None");

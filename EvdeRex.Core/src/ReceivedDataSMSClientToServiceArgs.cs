@@ -38,13 +38,13 @@ namespace EvdeRex.Core
         {
             //vengono separati i dati del comando
             this._senderSMSClient = sender;
-            List<string> separatedData = new List<string>(data.Split('û'));
+            List<string> separatedData = new List<string>(data.Split(Constants.c_SMSCLIENT_COMMAND_SEPARATOR_CHAR));
 
             //se il data è diviso in due la stringa è composta da <comando>û<dati>
             if (separatedData.Count == 2)
             {
                 this._command = EvdeRex_SMSClientCommands.EvdeRex_DecodeCommandToServiceString(separatedData[0]);
-                this._data = separatedData[1].Split('ú');
+                this._data = separatedData[1].Split(Constants.c_SMSCLIENT_ARGS_SEPARATOR_CHAR);
             }
             else
                 //c'è il comando ma non ci sono parametri

@@ -396,17 +396,17 @@ namespace EvdeRex.Core.Update
             actual_app_code = appCode;
             switch (appCode)
             {
-                case "CLIENT_PRES" :
+                case Constants.APP_CODE_CLIENT:
                     actual_ftp_path = "ROCOM_VND_CLIENT";
                     break;
-                case "SERVER_PRES" :
-                    actual_ftp_path = "EVDEREX_SERVER";
+                case Constants.APP_CODE_SERVER:
+                    actual_ftp_path = Constants.SERVER_FTP_FOLDER;
                     break;
-                case "MANAGER_PRES":
-                    actual_ftp_path = "EVDEREX_MANAGER";
+                case Constants.APP_CODE_MANAGER:
+                    actual_ftp_path = Constants.MANAGER_FTP_FOLDER;
                     break;
-                case "MONITOR_PRES" :
-                    actual_ftp_path = "EVDEREX_MONITOR";
+                case Constants.APP_CODE_MONITOR:
+                    actual_ftp_path = Constants.MONITOR_FTP_FOLDER;
                     break;
                 default:
                     actual_ftp_path = null;
