@@ -95,7 +95,7 @@ namespace EvdeRex.ClientApp
             Talribex_network.GetResolvedConnectionIPAddress(e.Data, out ip);
             connection_tcp.CallTo(ip, GeneralSettings.GetVal_int(GeneralSettings.Enum_EvdeRex_settings.CLIENT__SERVER_DATA_PORT), checkReqMode(), this.tb_numToCall.Text, this.tb_remotePassword.Text);
         }
-        private void tcpConnection_DisconnectRequestEventEvent(object sender, EventArgs e)
+        private void tcpConnection_DisconnectRequestEvent(object sender, EventArgs e)
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
@@ -177,9 +177,9 @@ namespace EvdeRex.ClientApp
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
-                String str = e.Data.Replace('·', ' ');
+                String str = e.Data.Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_SPACE_REPLACEMENT, ' ');
                 // The payload is customer name, then an optional expiry text, separated by '#'.
-                String[] res = str.Split("#".ToCharArray());
+                String[] res = str.Split(Constants.c_DATA_ANSWER_INFO_MESSAGE_ARGS_DIVIDER.ToCharArray());
                 if (res.Length > 0)
                 {
                     GeneralSettings.Save(GeneralSettings.Enum_EvdeRex_settings.CLIENT__ACTUAL_CUSTOMER, res[0], false);
@@ -193,14 +193,14 @@ namespace EvdeRex.ClientApp
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
-                this.tb_deviceType.Text = e.Data.Replace('·', ' ').Replace('§'.ToString(), "\r\n");
+                this.tb_deviceType.Text = e.Data.Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_SPACE_REPLACEMENT, ' ').Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_VIRTUAL_CR.ToString(), "\r\n");
             }));
         }
         private void tcpConnection_WarningReceivedEvent(object sender, GenericDataArgs<string> e)
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
-                String str = e.Data.Replace('·', ' ').Replace('§', '\n');
+                String str = e.Data.Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_SPACE_REPLACEMENT, ' ').Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_VIRTUAL_CR, '\n');
                 MessageBoxShow(Strings.LABEL_WARNING + " - " + str, Strings.SERVER_ANSWER, T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Warning);
             }));
         }
@@ -208,7 +208,7 @@ namespace EvdeRex.ClientApp
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
-                String str = e.Data.Replace('·', ' ').Replace('§', '\n');
+                String str = e.Data.Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_SPACE_REPLACEMENT, ' ').Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_VIRTUAL_CR, '\n');
                 MessageBoxShow(str, Strings.SERVER_ANSWER, T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Information);
             }));
         }
@@ -216,7 +216,7 @@ namespace EvdeRex.ClientApp
         {
             ControlExtensions.UIThreadInvoke(new Action(() =>
             {
-                String str = e.Data.Replace('·', ' ').Replace('§', '\n');
+                String str = e.Data.Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_SPACE_REPLACEMENT, ' ').Replace(Constants.c_DATA_ANSWER_INFO_MESSAGE_VIRTUAL_CR, '\n');
                 MessageBoxShow(Strings.LABEL_ERROR + " - " + str, Strings.SERVER_ANSWER, T_MsgBoxButtons.OkOnly, T_MsgBoxIcon.Error);
             }));
         }

@@ -210,7 +210,7 @@ namespace EvdeRex.ClientApp
                 connection_tcp = new PCSockets();
                 connection_tcp.CommandConnectedReceivedEvent += new EventHandler(tcpConnection_Connected);
                 connection_tcp.CommandDirectReceivedEvent += new EventHandler(tcpConnection_DirectEvent);
-                connection_tcp.DisconnectRequestEvent += new EventHandler(tcpConnection_DisconnectRequestEventEvent);
+                connection_tcp.DisconnectRequestEvent += new EventHandler(tcpConnection_DisconnectRequestEvent);
                 connection_tcp.ConnectionFailEvent += new EventHandler(connection_tcp_ConnectionFailEvent);
                 connection_tcp.CommandRedirectReceivedEvent += new GenericDataHandler<string>(tcpConnection_RedirectEvent);
                 connection_tcp.DisconnectedEvent += new EventHandler(tcpConnection_DisconnectedEvent);
@@ -310,7 +310,7 @@ namespace EvdeRex.ClientApp
             {
                 // A failure of the update check is swallowed, so a server that cannot be reached
                 // never blocks start-up.
-                using (EvdeRex_update updater = new EvdeRex_update("CLIENT_PRES", canGetPrerelease, mustForceUpdate))
+                using (EvdeRex_update updater = new EvdeRex_update(Constants.APP_CODE_CLIENT, canGetPrerelease, mustForceUpdate))
                 {
                     try
                     {
@@ -341,13 +341,13 @@ namespace EvdeRex.ClientApp
         private void PrepareStepLabel()
         {
             steplabel_status.LoadStrings(STATE_STRINGS);
-            steplabel_status.SetColor(0, Color.Red);
-            steplabel_status.SetColor(4, Color.Green);
-            steplabel_status.SetColor(5, Color.Green);
-            steplabel_status.SetColor(6, Color.Green);
-            steplabel_status.SetColor(3, System.Drawing.Color.Brown);
-            steplabel_status.SetColor(1, System.Drawing.Color.Blue);
-            steplabel_status.SetColor(2, System.Drawing.Color.Blue);
+            steplabel_status.SetColor((int)Enum_clientState.DISCONNECTED, Color.Red);
+            steplabel_status.SetColor((int)Enum_clientState.CONNECTED_IN, Color.Green);
+            steplabel_status.SetColor((int)Enum_clientState.CONNECTING_REMOTE, Color.Green);
+            steplabel_status.SetColor((int)Enum_clientState.CONNECTED_OUT, Color.Green);
+            steplabel_status.SetColor((int)Enum_clientState.WAITING, System.Drawing.Color.Brown);
+            steplabel_status.SetColor((int)Enum_clientState.TRYING_CONNECTION_IN, System.Drawing.Color.Blue);
+            steplabel_status.SetColor((int)Enum_clientState.TRYING_CONNECTION_OUT, System.Drawing.Color.Blue);
         }
 
         private void Button_Save_Click(object sender, EventArgs e)

@@ -43,7 +43,7 @@ namespace EvdeRex.ClientApp
         System.Timers.Timer serialReadWriteTimer;
 
         //###############################################################
-        // Static funtions
+        // Static functions
         //###############################################################
         internal static List<String> GetPortsList()
         {
@@ -94,7 +94,7 @@ namespace EvdeRex.ClientApp
         internal static List<string> GetTalribexInterfaceMode()
         {
             List<string> modes = new List<string>();
-            for (int i = 0; i < 3; i++)
+            for (int i = 0; i < (int)GeneralSettings.Enum_InterfaceMode.__ENUM_MAX; i++)
             {
                 switch ((GeneralSettings.Enum_InterfaceMode)i)
                 {
@@ -185,13 +185,12 @@ namespace EvdeRex.ClientApp
             // Stop comes before Destroy so that no further Elapsed callbacks are queued.
             serialReadWriteTimer.Stop();
             T_tools.Destroy(ref serialReadWriteTimer);
-            T_tools.Destroy(ref serialReadWriteTimer);
         }
 
         //###############################################################
         // Public functions
         //###############################################################
-        public bool StartWithoutLinkEvent(String TCPname, int speed, StopBits stopbit, Handshake flowControl,
+        public bool StartWithoutLinkEvent(String portName, int speed, StopBits stopbit, Handshake flowControl,
             Parity parity, int writeTimeout, int databits, bool isRemoteControlled)
         {
             try
@@ -204,7 +203,7 @@ namespace EvdeRex.ClientApp
                 // so they are detached again below: a retry after a failed Open never leaves two
                 // handlers attached.
                 Stop();
-                serial_TCP.PortName = TCPname; serial_TCP.BaudRate = speed; serial_TCP.Parity = parity;
+                serial_TCP.PortName = portName; serial_TCP.BaudRate = speed; serial_TCP.Parity = parity;
                 serial_TCP.StopBits = stopbit; serial_TCP.Handshake = flowControl; serial_TCP.DataBits = databits;
                 // A value of zero or less keeps the port's current WriteTimeout.
                 if (writeTimeout > 0) serial_TCP.WriteTimeout = writeTimeout;

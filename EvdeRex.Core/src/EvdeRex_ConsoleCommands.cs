@@ -121,7 +121,7 @@ namespace EvdeRex.Core
         /// <summary>
         /// Comando lanciato quando il GSm cambia di stato
         /// </summary>
-        private const string c_server_GSM_GSM_WORKING_STATUS = "S_GSMWSTAT";
+        private const string c_server_GSM_WORKING_STATUS = "S_GSMWSTAT";
         /// <summary>
         /// Comando inviato dal gsm quando effettua una qualsiasi operazione
         /// </summary>
@@ -243,7 +243,7 @@ namespace EvdeRex.Core
                 case Enum_EvdeRex_CommandServiceToConsoleCode.REPLY_BUS_INFO_ANS:
                     return c_server_REPLY_BUS_INFO_ANS;
                 case Enum_EvdeRex_CommandServiceToConsoleCode.VOIP_WORKING_STATUS:
-                    return c_server_GSM_GSM_WORKING_STATUS;
+                    return c_server_GSM_WORKING_STATUS;
                 case Enum_EvdeRex_CommandServiceToConsoleCode.VOIP_ACTIVITY_INFO:
                     return c_server_GSM_ACTIVITY_INFO;
                 default:
@@ -284,7 +284,7 @@ namespace EvdeRex.Core
                     return Enum_EvdeRex_CommandServiceToConsoleCode.REPLY_CONNECTION_INFO_ANS;
                 case c_server_REPLY_BUS_INFO_ANS:
                     return Enum_EvdeRex_CommandServiceToConsoleCode.REPLY_BUS_INFO_ANS;
-                case c_server_GSM_GSM_WORKING_STATUS:
+                case c_server_GSM_WORKING_STATUS:
                     return Enum_EvdeRex_CommandServiceToConsoleCode.VOIP_WORKING_STATUS;
                 case c_server_GSM_ACTIVITY_INFO:
                     return Enum_EvdeRex_CommandServiceToConsoleCode.VOIP_ACTIVITY_INFO;
