@@ -163,14 +163,14 @@ namespace EvdeRex.ClientApp
             worker.RunWorkerAsync(serverURL);
         }
 
-        private void AnalyzeMessageFileName(string tempfileName)
+        private void AnalyzeMessageFileName(string fileName)
         {
             List<string[]> completeMessages = new List<string[]>();
             XmlNode langMessages = null;
             XmlDocument doc = new XmlDocument();
             // Keeps the loader from fetching external DTDs or entities.
             doc.XmlResolver = null;
-            doc.Load(tempfileName);
+            doc.Load(fileName);
             // Reset first, so HasMessages is false when the file has no matching language node.
             _messages = new List<string[]>();
             string langNode;
@@ -202,12 +202,12 @@ namespace EvdeRex.ClientApp
                         if (item.Name == "item")
                         {
                             arrayOfStrings[0] = arrayOfStrings[1] = null;
-                            foreach (XmlNode boh in item.ChildNodes)
+                            foreach (XmlNode field in item.ChildNodes)
                             {
-                                if (boh.Name == "title")
-                                    arrayOfStrings[0] = boh.InnerText.Replace(@"\n", "\n");
-                                else if (boh.Name == "text")
-                                    arrayOfStrings[1] = boh.InnerText.Replace(@"\n", "\n");
+                                if (field.Name == "title")
+                                    arrayOfStrings[0] = field.InnerText.Replace(@"\n", "\n");
+                                else if (field.Name == "text")
+                                    arrayOfStrings[1] = field.InnerText.Replace(@"\n", "\n");
                             }
                             completeMessages.Add(arrayOfStrings);
                         }
@@ -222,13 +222,13 @@ namespace EvdeRex.ClientApp
                 MessagePresenceEvent.Invoke(this, EventArgs.Empty);
         }
 
-        private void AnalyzeDisclaimerFileName(string tempFileName, string servername)
+        private void AnalyzeDisclaimerFileName(string fileName, string servername)
         {
             bool goodNews = false;
             XmlNode langDisclaimer = null;
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
-            doc.Load(tempFileName);
+            doc.Load(fileName);
             if (Program.globalCultureInfo != null)
             {
                 // This worker thread gets the global culture too, so the Strings texts below come
@@ -273,12 +273,12 @@ namespace EvdeRex.ClientApp
                         if (DisclaimerEvent != null)
                         {
                             arrayOfStrings[0] = arrayOfStrings[1] = null;
-                            foreach (XmlNode boh in item.ChildNodes)
+                            foreach (XmlNode field in item.ChildNodes)
                             {
-                                if (boh.Name == "title")
-                                    arrayOfStrings[0] = boh.InnerText.Replace(@"\n", "\n");
-                                else if (boh.Name == "text")
-                                    arrayOfStrings[1] = boh.InnerText.Replace(@"\n", "\n");
+                                if (field.Name == "title")
+                                    arrayOfStrings[0] = field.InnerText.Replace(@"\n", "\n");
+                                else if (field.Name == "text")
+                                    arrayOfStrings[1] = field.InnerText.Replace(@"\n", "\n");
                             }
                             DisclaimerEvent.Invoke(this, new GenericDataArgs<string[]>(arrayOfStrings));
                         }
@@ -308,7 +308,7 @@ namespace EvdeRex.ClientApp
                     (ni.NetworkInterfaceType == NetworkInterfaceType.Tunnel))
                     continue;
 
-                // Absomutely discard virtual cards (virtual box, virtual pc, etc)
+                // Absolutely discard virtual cards (virtual box, virtual pc, etc)
                 if ((ni.Description.IndexOf("virtual", StringComparison.OrdinalIgnoreCase) >= 0) || (ni.Name.IndexOf("virtual", StringComparison.OrdinalIgnoreCase) >= 0) || ni.Description.Equals("Microsoft Loopback Adapter", StringComparison.OrdinalIgnoreCase))
                     continue;
 

@@ -14,7 +14,7 @@ namespace Talribex.T_Controls
         /// Same value as the normal back colour, so a disabled text box differs from an enabled one
         /// only by its gray text.
         /// </summary>
-        public static readonly Color DEFAULT_CONTROL_BACK_COLOR_WHEN_DISABLED = Color.FromArgb(240, 240, 255);
+        public static readonly Color DEFAULT_CONTROL_BACK_COLOR_WHEN_DISABLED = DEFAULT_CONTROL_BACK_COLOR;
         public static readonly Color DEFAULT_CONTROL_FORE_COLOR_WHEN_DISABLED = Color.Gray;
         public static readonly Color DEFAULT_CONTROL_BACK_COLOR_WHEN_ERROR_OCCURS = Color.NavajoWhite;
         public static readonly Color DEFAULT_CONTROL_FORE_COLOR_WHEN_ERROR_OCCURS = Color.Red;
