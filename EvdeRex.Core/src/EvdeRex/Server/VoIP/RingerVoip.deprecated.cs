@@ -44,7 +44,7 @@ namespace EvdeRex.Server.VoIP
                 {
                     // 30-second countdown. Timers repeat by default, but the Elapsed handler removes
                     // the timer after its first run.
-                    timers.Add(number, new System.Timers.Timer(30 * 1000));
+                    timers.Add(number, new System.Timers.Timer(Constants.c_VOIP_CALL_TIMEOUT));
                     // Elapsed runs on a thread-pool thread. The captured number identifies which call
                     // to close.
                     timers[number].Elapsed += (_, __) => RingerVoip_Elapsed(number);
@@ -169,7 +169,7 @@ namespace EvdeRex.Server.VoIP
             }
 
             // At most 50 sessions at once. Above that, the request is queued again.
-            if (CallManager.CallList.Count < 50)
+            if (CallManager.CallList.Count < Constants.c_VOIP_MAX_CALLS)
             {
                 TLogger.Info("Ring request for {0}", number);
 
