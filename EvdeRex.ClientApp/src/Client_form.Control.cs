@@ -201,7 +201,7 @@ namespace EvdeRex.ClientApp
                     updateCloseRequested = true;
                     this.Close(true);
                 }
-                this.steplabel_status.Show(0);
+                this.steplabel_status.Show((int)Enum_clientState.DISCONNECTED);
                 this.pb_update.Visible = false;
             }));
         }

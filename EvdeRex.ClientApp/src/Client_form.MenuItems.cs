@@ -40,7 +40,7 @@ namespace EvdeRex.ClientApp
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            using(About_Box about = new About_Box(Strings.ABOUT_THE_SOFTWARE, ProductName, "VALTATRO GmbH", Application.ProductVersion.ToString(), "www.valtatro.example", "2015", false))
+            using(About_Box about = new About_Box(Strings.ABOUT_THE_SOFTWARE, ProductName, "VALTATRO GmbH", Application.ProductVersion, "www.valtatro.example", "2015", false))
             {
                 about.AlternativeLogoImage = Properties.Resources_custom.LOGO;
                 about.ShowDialog();
