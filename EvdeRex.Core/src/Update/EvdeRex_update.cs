@@ -212,9 +212,7 @@ namespace EvdeRex.Core.Update
 
         public Enum_updateType CheckUpdateOnServer(out Version version)
         {
-            Tuple<bool, Version, bool> t;
-
-            t = IsThereAnyUpdateOnServer();
+            Tuple<bool, Version, bool> t = IsThereAnyUpdateOnServer();
 
             /*Se t.Item1 è falso, non c'è nessun aggiornamento sul server, altrimenti continuo*/
             if (t.Item1)
@@ -241,11 +239,9 @@ namespace EvdeRex.Core.Update
         public Tuple<Version, Enum_updateType> CheckUpdatedVersionPresence()
         {
             Version update;
-            Enum_updateType type;
+            Enum_updateType type = CheckUpdateOnServer(out update);
 
-            type = CheckUpdateOnServer(out update);
-
-            return Tuple.Create<Version, Enum_updateType>(update, type);
+            return Tuple.Create(update, type);
         }
 
 
@@ -450,9 +446,8 @@ namespace EvdeRex.Core.Update
         {
             if (lastDownloadedFile != null)
             {
-                Process process;
                 ProcessStartInfo startInfo = new ProcessStartInfo();
-                process = new Process();
+                Process process = new Process();
                 startInfo.UseShellExecute = false;
                 startInfo.FileName = lastDownloadedFile;
                 startInfo.Arguments = "/noCheck";
